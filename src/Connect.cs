@@ -69,14 +69,14 @@ namespace SSMSFather
                     return TrialExpired;
                 }
 
-                // A parse failure goes to the outer catch and leaves TrialExpired unchanged.
-                DateTime dt = DateTime.Parse(szInstallDate);
+                // Read day/month/year, as written below, whatever the culture. A parse failure goes
+                // to the outer catch and leaves TrialExpired unchanged.
+                DateTime dt = DateTime.ParseExact(szInstallDate, "d/M/yyyy", System.Globalization.CultureInfo.InvariantCulture);
                 // This sentinel date makes the method store today's date, shifted by EC, and count
                 // from now.
                 if ( dt==(new DateTime(1001, 11, 1)) )
                 {
-                    // Written day/month/year. Later reads go through DateTime.Parse with the
-                    // current culture.
+                    // Written day/month/year, the order in which it is read back above.
                     string newHashValue = EncDec.EC(DateTime.Now.Day.ToString() + "/" + DateTime.Now.Month.ToString() + "/" + DateTime.Now.Year.ToString());
                     rk.SetValue("Blob1", newHashValue, Microsoft.Win32.RegistryValueKind.String);
                     dt = DateTime.Now;
@@ -137,7 +137,7 @@ namespace SSMSFather
                 IObjectExplorerEventProvider m_ObjectExplorerEventProvider = (IObjectExplorerEventProvider)((System.IServiceProvider)
                     _objectExplorer).GetService(typeof(IObjectExplorerEventProvider));
                 m_ObjectExplorerEventProvider.SelectionChanged += new NodesChangedEventHandler(prov_SelectionChanged);
-                // Both added-node handlers throw when raised.
+                // Both added-node handlers return without doing anything.
                 m_ObjectExplorerEventProvider.NodesAdded += new NodesChangedEventHandler(prov_NodesAdded);
                 m_ObjectExplorerEventProvider.BufferedNodesAdded += new NodesChangedEventHandler(prov_BufferedNodesAdded);
 
@@ -158,13 +158,11 @@ namespace SSMSFather
 
         void prov_BufferedNodesAdded(object sender, NodesChangedEventArgs args)
         {
-            // Throws whenever the provider raises this event.
-            throw new Exception("The method or operation is not implemented.");
+            // Menus are added on selection, so nothing is done here.
         }
 
         void prov_NodesAdded(object sender, NodesChangedEventArgs args)
         {
-            throw new Exception("The method or operation is not implemented.");
         }
 
         public void OnDisconnection(Extensibility.ext_DisconnectMode disconnectMode, ref Array custom)

@@ -80,9 +80,9 @@ namespace SSMSFather
                 {
                     g_DebugHelp = new DebugHelp();
                 }
-                // A message is written when its level is at least the configured one. With
-                // DebugNone (0), every message passes.
-                if (lvl >= g_DebugHelp.Level)
+                // A message is written when its level is at most the configured one. With
+                // DebugNone (0), no message passes; DebugExtreme writes errors too.
+                if (lvl <= g_DebugHelp.Level)
                 {
                     g_DebugHelp.OutputString(s);
                 }

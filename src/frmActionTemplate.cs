@@ -43,8 +43,8 @@ namespace SSMSFather
             try
             {
                 // The form gets its own connection built from the node's connection string, and
-                // GetDataReaderFor runs on it.
-                _con = new SqlConnection(nodeContext.Connection.ConnectionString + ";Asynchronous Processing=true;");
+                // GetDataReaderFor runs on it. Asynchronous calls need no connection string keyword.
+                _con = new SqlConnection(nodeContext.Connection.ConnectionString);
             }
             catch (Exception exUnableCreateConn)
             {

@@ -7,10 +7,7 @@ using System.Windows.Forms;
 using System.Data.SqlClient;
 using Microsoft.SqlServer.Management.UI.VSIntegration.ObjectExplorer; //INodeInformation
 using Microsoft.SqlServer.Management.UI.VSIntegration;
-using Microsoft.SqlServer.SqlTools.VSIntegration.Shell.Extensions;
 
-using SysInfo;
-using DTSUtilities;
 
 
 namespace SSMSFather
