@@ -216,7 +216,8 @@ namespace Microsoft.SqlServer.Management.UI.VSIntegration.Editors
                     }
                     catch (SqlException e)
                     {
-                        szResults += "Msg " + e.Number + ": " + e.Message + "\r\n";
+                        foreach (SqlError err in e.Errors)
+                            szResults += "Msg " + err.Number + ", Level " + err.Class + ": " + err.Message + "\r\n";
                     }
                 }
             }

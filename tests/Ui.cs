@@ -29,7 +29,7 @@ static class Ui
     {
         Exception err = null;
         ManualResetEventSlim done = new ManualResetEventSlim();
-        _work.Add(() => { try { a(); } catch (Exception e) { err = e; } done.Set(); });
+        _work.Add(() => { try { Explorer.Show(); a(); } catch (Exception e) { err = e; } done.Set(); });
         done.Wait();
         if (err != null)
             ExceptionDispatchInfo.Capture(err).Throw();
@@ -62,6 +62,30 @@ static class Ui
     public static void Click(Control parent, string szButton)
     {
         Get<Button>(parent, szButton).PerformClick();
+    }
+
+    /// <summary>Types one character as a key press; true when the box refused it.</summary>
+    public static bool Type(TextBox box, char c)
+    {
+        KeyPressEventArgs e = new KeyPressEventArgs(c);
+        typeof(Control).GetMethod("OnKeyPress", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box, new object[] { e });
+        return e.Handled;
+    }
+
+    /// <summary>Loads the add-in again as the console does, then unhooks it so the first one alone serves.</summary>
+    public static void Connect()
+    {
+        Array custom = new object[0];
+        Connect connect = new Connect();
+        connect.OnConnection(null, Extensibility.ext_ConnectMode.ext_cm_Startup, null, ref custom);
+        foreach (string szEvent in new[] { "SelectionChanged", "NodesAdded", "BufferedNodesAdded" })
+        {
+            FieldInfo f = typeof(ObjectExplorer).GetField(szEvent, BindingFlags.NonPublic | BindingFlags.Instance);
+            Delegate d = (Delegate)f.GetValue(Explorer);
+            foreach (Delegate h in d.GetInvocationList().Where(h => h.Target == connect))
+                d = Delegate.Remove(d, h);
+            f.SetValue(Explorer, d);
+        }
     }
 
     public static QueryWindow LastQueryWindow => Application.OpenForms.OfType<QueryWindow>().LastOrDefault();
