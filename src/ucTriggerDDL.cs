@@ -140,8 +140,8 @@ namespace SSMSFather
 				treeViewServerScope.Visible = true;
 				treeViewDatabaseScope.Visible = false;
 				radScopeServer.Checked = true;
-				unExecAs.FillList(_frmParent._con, "ServerPrincipals");
 				FillDbList("");
+				unExecAs.FillList(_frmParent._con, "ServerPrincipals");
 				buttonUncheck.Visible = true;
 				comboDatabaseList.Enabled = false;
 			}

@@ -29,7 +29,18 @@ static class Ui
     {
         Exception err = null;
         ManualResetEventSlim done = new ManualResetEventSlim();
-        _work.Add(() => { try { Explorer.Show(); a(); } catch (Exception e) { err = e; } done.Set(); });
+        _work.Add(() =>
+        {
+            try
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f is QueryWindow || f is frmActionTemplate).ToList())
+                    f.Close();
+                Explorer.Show();
+                a();
+            }
+            catch (Exception e) { err = e; }
+            done.Set();
+        });
         done.Wait();
         if (err != null)
             ExceptionDispatchInfo.Capture(err).Throw();
@@ -58,6 +69,46 @@ static class Ui
     {
         return (T)parent.Controls.Find(szName, true)[0];
     }
+
+    public static void Check(Control parent, params string[] names)
+    {
+        foreach (string szName in names)
+        {
+            Control c = parent.Controls.Find(szName, true)[0];
+            if (c is CheckBox)
+                ((CheckBox)c).Checked = true;
+            else
+                ((RadioButton)c).Checked = true;
+        }
+    }
+
+    /// <summary>Picks a run mode in the form's Script menu.</summary>
+    public static void Mode(frmActionTemplate form, string szItem)
+    {
+        Get<ToolStrip>(form, "toolStrip1").Items.OfType<ToolStripDropDownButton>().First().DropDownItems.Cast<ToolStripItem>().First(i => i.Text == szItem).PerformClick();
+    }
+
+    /// <summary>Clicks a control that has no PerformClick (a picture, a link).</summary>
+    public static void ClickOn(Control c)
+    {
+        if (c is LinkLabel)
+            typeof(LinkLabel).GetMethod("OnLinkClicked", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { new LinkLabelLinkClickedEventArgs(((LinkLabel)c).Links[0]) });
+        else
+            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { EventArgs.Empty });
+    }
+
+    public static TreeNode TreeNodeOf(TreeNodeCollection nodes, string szText)
+    {
+        foreach (TreeNode tn in nodes)
+        {
+            TreeNode found = tn.Text == szText ? tn : TreeNodeOf(tn.Nodes, szText);
+            if (found != null)
+                return found;
+        }
+        return null;
+    }
+
+    public static string Script => LastQueryWindow.ScriptBox.Text;
 
     public static void Click(Control parent, string szButton)
     {
