@@ -23,6 +23,8 @@ public static class Start
     {
         Catalog catalog = new Catalog(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "catalog.sql"));
         Server = new TdsServer(catalog, iPort);
+        // SQLSTUB_DELAY_MS holds each answer back, so that the Cancel link can be tried.
+        Server.DelayMs = int.Parse(Environment.GetEnvironmentVariable("SQLSTUB_DELAY_MS") ?? "0");
         string szServer = "127.0.0.1," + Server.Port;
         SqlConnectionInfo connection = new SqlConnectionInfo { ServerName = szServer, UserName = "sa",
             ConnectionString = "Data Source=" + szServer + ";User ID=sa;Password=stand-in;Encrypt=false;Pooling=false" };
