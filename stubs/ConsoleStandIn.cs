@@ -180,9 +180,11 @@ namespace Microsoft.SqlServer.Management.UI.VSIntegration.Editors
         public readonly TextBox ScriptBox = new TextBox { Multiline = true, Dock = DockStyle.Fill, ScrollBars = ScrollBars.Both };
         public readonly TextBox ResultsBox = new TextBox { Multiline = true, Dock = DockStyle.Bottom, Height = 200, ReadOnly = true, ScrollBars = ScrollBars.Both };
 
+        readonly SqlConnectionInfo _connection = ((SSMSStubs.ObjectExplorer)ServiceCache.GetObjectExplorer()).ServerNode.Connection;
+
         public QueryWindow(string szScript)
         {
-            Text = "SQLQuery - " + ((SSMSStubs.ObjectExplorer)ServiceCache.GetObjectExplorer()).ServerNode.Connection.ServerName;
+            Text = "SQLQuery - " + _connection.ServerName;
             Size = new System.Drawing.Size(700, 500);
             Controls.Add(ScriptBox);
             Controls.Add(ResultsBox);
@@ -195,7 +197,7 @@ namespace Microsoft.SqlServer.Management.UI.VSIntegration.Editors
         public void Execute()
         {
             string szResults = "";
-            using (SqlConnection con = new SqlConnection(((SSMSStubs.ObjectExplorer)ServiceCache.GetObjectExplorer()).ServerNode.Connection.ConnectionString))
+            using (SqlConnection con = new SqlConnection(_connection.ConnectionString))
             {
                 con.Open();
                 foreach (string szBatch in Regex.Split(ScriptBox.Text, @"^\s*GO\s*$", RegexOptions.Multiline | RegexOptions.IgnoreCase))

@@ -245,7 +245,7 @@ namespace SSMSStubs
                         Send(s, reply);
                     }
                     else
-                        Send(s, Error(50000, "The SQL Server stand-in does not take TDS message type " + iType, true));
+                        Send(s, Error(50000, "The SQL Server stand-in does not take TDS message type " + iType));
                 }
             }
         }
@@ -276,7 +276,7 @@ namespace SSMSStubs
             {
                 string szNewDb = Catalog.Unbracket(use.Groups[1].Value);
                 if (!_catalog.Databases.Contains(szNewDb))
-                    return Error(911, "Database '" + szNewDb + "' does not exist.", true);
+                    return Error(911, "Database '" + szNewDb + "' does not exist.");
                 szDb = szNewDb;
                 szBatch = szBatch.Substring(use.Length);
             }
@@ -284,7 +284,7 @@ namespace SSMSStubs
             if (szStatement.Length == 0)
                 return Done(0, 0, 0);
             if (!Regex.IsMatch(szStatement, @"^SELECT\b", RegexOptions.IgnoreCase))
-                return Error(50000, "The SQL Server stand-in does not run this statement: " + szStatement.Split('\n')[0].Trim(), true);
+                return Error(50000, "The SQL Server stand-in does not run this statement: " + szStatement.Split('\n')[0].Trim());
             try
             {
                 string[] names, types;
@@ -293,7 +293,7 @@ namespace SSMSStubs
             }
             catch (SqliteException e)
             {
-                return Error(50000, "The SQL Server stand-in could not evaluate the query: " + e.Message, true);
+                return Error(50000, "The SQL Server stand-in could not evaluate the query: " + e.Message);
             }
         }
 
@@ -341,7 +341,7 @@ namespace SSMSStubs
             return w.ToArray();
         }
 
-        static byte[] Error(int iNumber, string szMessage, bool bDone)
+        static byte[] Error(int iNumber, string szMessage)
         {
             TokenWriter w = new TokenWriter();
             w.Byte(0xAA);
