@@ -167,6 +167,15 @@ namespace SSMSFather
 
         public void OnDisconnection(Extensibility.ext_DisconnectMode disconnectMode, ref Array custom)
         {
+            // The handlers wired in OnConnection are removed, so the explorer stops calling the
+            // unloaded add-in; OnConnection wires them again.
+            if (_objectExplorer == null)
+                return;
+            IObjectExplorerEventProvider m_ObjectExplorerEventProvider = (IObjectExplorerEventProvider)((System.IServiceProvider)
+                _objectExplorer).GetService(typeof(IObjectExplorerEventProvider));
+            m_ObjectExplorerEventProvider.SelectionChanged -= new NodesChangedEventHandler(prov_SelectionChanged);
+            m_ObjectExplorerEventProvider.NodesAdded -= new NodesChangedEventHandler(prov_NodesAdded);
+            m_ObjectExplorerEventProvider.BufferedNodesAdded -= new NodesChangedEventHandler(prov_BufferedNodesAdded);
         }
 
         public void OnAddInsUpdate(ref Array custom)

@@ -23,6 +23,9 @@ namespace SSMSFather
             ucDBCCCheckAlloc MyControl = new ucDBCCCheckAlloc(ni);
             MyControl.Visible = true;
             MyForm.Init(ni, MyControl);
+            // Init closes the form when the node's connection can't be made or opened.
+            if (MyForm.IsDisposed)
+                return;
             MyForm.Show();
             MyForm.BringToFront();
         }

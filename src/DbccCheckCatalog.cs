@@ -23,6 +23,9 @@ namespace SSMSFather
             MyControl.Visible = true;
             // Init gets the node before Show, so the form has its target when it first appears.
             MyForm.Init(ni, MyControl);
+            // Init closes the form when the node's connection can't be made or opened.
+            if (MyForm.IsDisposed)
+                return;
             MyForm.Show();
             MyForm.BringToFront();
         }

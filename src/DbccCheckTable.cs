@@ -21,6 +21,9 @@ namespace SSMSFather
             ucDBCCCheckTable MyControl = new ucDBCCCheckTable(ni);
             MyControl.Visible = true;
             MyForm.Init(ni, MyControl);
+            // Init closes the form when the node's connection can't be made or opened.
+            if (MyForm.IsDisposed)
+                return;
             // BringToFront keeps the new modeless form above the console window.
             MyForm.Show();
             MyForm.BringToFront();

@@ -21,6 +21,9 @@ namespace SSMSFather
             ucDBCCCleanTable MyControl = new ucDBCCCleanTable(ni);
             MyControl.Visible = true;
             MyForm.Init(ni, MyControl);
+            // Init closes the form when the node's connection can't be made or opened.
+            if (MyForm.IsDisposed)
+                return;
             // Show is modeless, so Invoke returns before the user acts on the form.
             MyForm.Show();
             MyForm.BringToFront();

@@ -23,6 +23,9 @@ namespace SSMSFather
             MyControl.Visible = true;
             // The control is attached before showing, so the form never appears empty.
             MyForm.Init(ni, MyControl);
+            // Init closes the form when the node's connection can't be made or opened.
+            if (MyForm.IsDisposed)
+                return;
             MyForm.Show();
             MyForm.BringToFront();
         }

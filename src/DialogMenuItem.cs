@@ -24,6 +24,9 @@ namespace SSMSFather
             UserControl MyControl = _fnCreate(ni);
             MyControl.Visible = true;
             MyForm.Init(ni, MyControl);
+            // Init closes the form when the node's connection can't be made or opened.
+            if (MyForm.IsDisposed)
+                return;
             MyForm.Show();
             MyForm.BringToFront();
         }

@@ -14,6 +14,7 @@ namespace SSMSFather
         public void FillList(System.Data.SqlClient.SqlConnection con, string szDbName)
         {
             this.Items.Clear();
+            System.Data.SqlClient.SqlDataReader rdr = null;
 
             try
             {
@@ -31,8 +32,8 @@ namespace SSMSFather
                 System.Data.SqlClient.SqlCommand cmd = con.CreateCommand();
                 cmd.CommandText = szCmd;
 
-                // The reader is closed only on the normal path; an exception leaves it open.
-                System.Data.SqlClient.SqlDataReader rdr = cmd.ExecuteReader();
+                // An exception closes the reader in the catch below.
+                rdr = cmd.ExecuteReader();
                 bool bReadAtleastOnce = false;
                 while (rdr.Read())
                 {
@@ -53,6 +54,8 @@ namespace SSMSFather
             catch (Exception e)
             {
                 // Errors are only logged, so the list may be empty or partial afterwards.
+                if (rdr != null)
+                    rdr.Close();
                 DebugHelp.Output("UserNameCombo: Error in UserNameCombo - Fill List: " + e.Message, DebugHelp.DebugLevel.DebugErrors);
             }
         }

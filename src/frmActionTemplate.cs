@@ -50,6 +50,7 @@ namespace SSMSFather
             {
                 MessageBox.Show("Unable to create connection: " + exUnableCreateConn.Message);
                 this.Close();
+                return;
             }
 
             try
@@ -60,6 +61,7 @@ namespace SSMSFather
             {
                 MessageBox.Show("Unable to open connection: " + exUnableOpenConn.Message);
                 this.Close();
+                return;
             }
             // When TrialExpired is set, ucExpired is shown instead, but ucToShow is still anchored
             // and attached below.
@@ -181,13 +183,14 @@ namespace SSMSFather
             this._curRequest = null;
 
             // Returns null when EndExecuteReader throws, including after a cancel, so callers must
-            // check for null before reading.
+            // check for null before reading. The error is logged.
             try
             {
                 return _curCmd.EndExecuteReader(ar);
             }
-            catch (Exception)
+            catch (Exception exEndExecute)
             {
+                DebugHelp.Output("frmActionTemplate: Exception Running SQL: " + exEndExecute.Message, DebugHelp.DebugLevel.DebugErrors);
                 return null;
             }
         }

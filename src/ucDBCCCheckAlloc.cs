@@ -30,7 +30,7 @@ namespace SSMSFather
             }
 
             // Stays -1 when no listed name matches the node, leaving the list with no selection.
-            // BuildSQL indexes Items[SelectedIndex], so Execute needs a selected database.
+            // BuildSQL indexes Items[SelectedIndex], so Execute asks for a database first.
             int indexToSelect = -1;
 
             string curDB = _nodeInfo.Name;
@@ -170,6 +170,12 @@ namespace SSMSFather
         /// </summary>
         private void button1_Click(object sender, EventArgs e)
         {
+            // Nothing is selected when the name was typed or matched no database.
+            if (comboBoxDBNames.SelectedIndex <= -1)
+            {
+                MessageBox.Show("Please choose a database");
+                return;
+            }
             string theSql = BuildSQL();
 
             GuiUtil.RunSqlInNewWindow(theSql, _frmParent.CodeRunMode);

@@ -28,7 +28,7 @@ namespace SSMSFather
                 return;
             }
 
-            // Stays -1 when no name matches, leaving no selection. BuildSQL needs one.
+            // Stays -1 when no name matches, leaving no selection. Execute asks for one.
             int indexToSelect = -1;
 
             string curDB = _nodeInfo.Name;
@@ -65,6 +65,12 @@ namespace SSMSFather
 
         private void button1_Click(object sender, EventArgs e)
         {
+            // Nothing is selected when the name was typed or matched no database.
+            if (comboBoxDBNames.SelectedIndex <= -1)
+            {
+                MessageBox.Show("Please choose a database");
+                return;
+            }
             string theSql = BuildSQL();
 
             // The script opens in a new query window. Only the parent form is closed here.

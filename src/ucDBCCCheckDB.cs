@@ -249,6 +249,12 @@ GO
         /// </summary>
         private void button1_Click(object sender, EventArgs e)
         {
+            // Nothing is selected when the name was typed or matched no database.
+            if (comboBoxDBNames.SelectedIndex <= -1)
+            {
+                MessageBox.Show("Please choose a database");
+                return;
+            }
 
             string sql = BuildSQL();
 
@@ -291,8 +297,10 @@ GO
                 }
                 else if (chkDataPurity.Checked)
                 {
-                    labelWarning2.Text = "PHYSICAL_ONLY AND DATA_PURITY cannot be run together";
+                    // Unticking Data Purity runs its handler, which clears the label, so the
+                    // warning is set after it.
                     chkDataPurity.Checked = false;
+                    labelWarning2.Text = "PHYSICAL_ONLY AND DATA_PURITY cannot be run together";
                 }
             }
         }
@@ -354,7 +362,8 @@ GO
             }
             // This handler runs on both check and uncheck, because CheckedChanged fires for either
             // transition.
-            labelWarning.Text = "Repair Allow data loss requires the database to be in single user mode";
+            if (!chkDoSingleUser.Checked)
+                labelWarning.Text = "Repair Allow data loss requires the database to be in single user mode";
         }
 
         private void radNoIndex_CheckedChanged(object sender, EventArgs e)
@@ -365,7 +374,8 @@ GO
         private void radRepairFast_CheckedChanged(object sender, EventArgs e)
         {
             labelWarning2.Text = "";
-            labelWarning.Text = "Repair fast requires the database to be in single user mode";
+            if (!chkDoSingleUser.Checked)
+                labelWarning.Text = "Repair fast requires the database to be in single user mode";
             if (chkPhysicalOnly.Checked)
             {
                 chkPhysicalOnly.Checked = false;
@@ -376,7 +386,8 @@ GO
         private void radRepairRebuild_CheckedChanged(object sender, EventArgs e)
         {
             labelWarning2.Text = "";
-            labelWarning.Text = "Repair rebuild requires the database to be in single user mode";
+            if (!chkDoSingleUser.Checked)
+                labelWarning.Text = "Repair rebuild requires the database to be in single user mode";
             if (chkPhysicalOnly.Checked)
             {
                 chkPhysicalOnly.Checked = false;

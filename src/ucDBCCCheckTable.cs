@@ -34,7 +34,7 @@ namespace SSMSFather
         {
             // Doubling "]" keeps the database name inside one bracketed identifier, so a]b becomes
             // [a]]b].
-            SqlDataReader r = _frmParent.GetDataReaderFor("SELECT name FROM [" + _szDbName.Replace("]", "]]") + "].sys.sysobjects WHERE type = 'U' ORDER BY name");
+            SqlDataReader r = _frmParent.GetDataReaderFor("SELECT s.name, o.name FROM [" + _szDbName.Replace("]", "]]") + "].sys.sysobjects o JOIN [" + _szDbName.Replace("]", "]]") + "].sys.schemas s ON s.schema_id = o.uid WHERE o.type = 'U' ORDER BY s.name, o.name");
             if (r == null)
             {
                 MessageBox.Show("Unable to load list of tables in the database");
@@ -42,10 +42,13 @@ namespace SSMSFather
             }
 
             int index = -1;
-            string szObjectName = _nodeInfo.Name;
+            // Tables are listed by schema and name, each bracketed, e.g. [dbo].[Orders]. The
+            // node's schema is the last value of its context, "... and @Schema='dbo']".
+            int iSchema = _nodeInfo.Context.LastIndexOf("@Schema='") + "@Schema='".Length;
+            string szObjectName = "[" + _nodeInfo.Context.Substring(iSchema, _nodeInfo.Context.Length - iSchema - 2).Replace("''", "'").Replace("]", "]]") + "].[" + _nodeInfo.Name.Replace("]", "]]") + "]";
             while (r.Read())
             {
-                string s = r.GetString(0);
+                string s = "[" + r.GetString(0).Replace("]", "]]") + "].[" + r.GetString(1).Replace("]", "]]") + "]";
                 // The match ignores case. Only the matching item's index is kept, so it can be
                 // preselected. If no table matches, the index stays -1 and nothing is selected.
                 if (s.ToLower() == szObjectName.ToLower())
@@ -97,7 +100,8 @@ namespace SSMSFather
                 szsql += BuildSingleUser();
 
 
-            // Single quotes are doubled so the table name stays a single string literal.
+            // Single quotes are doubled so the bracketed two-part name stays a single string
+            // literal.
             szsql += "DBCC CheckTable('" + tableName.Replace("'", "''") + "'";
 
             if (radDefault.Checked)
@@ -199,6 +203,12 @@ namespace SSMSFather
 
         private void button1_Click(object sender, EventArgs e)
         {
+            // Nothing is selected when the name was typed or matched no table.
+            if (comboBoxTableNames.SelectedIndex <= -1)
+            {
+                MessageBox.Show("Please choose a table");
+                return;
+            }
 
             String sql = BuildSQL();
 
@@ -239,8 +249,10 @@ namespace SSMSFather
 
                 if (chkDataPurity.Checked)
                 {
-                    labelWarning2.Text = "PHYSICAL_ONLY AND DATA_PURITY cannot be run together";
+                    // Unticking Data Purity runs its handler, which clears the label, so the
+                    // warning is set after it.
                     chkDataPurity.Checked = false;
+                    labelWarning2.Text = "PHYSICAL_ONLY AND DATA_PURITY cannot be run together";
                     return;
                 }
             }
@@ -308,7 +320,8 @@ namespace SSMSFather
                 chkPhysicalOnly.Checked = false;
                 labelWarning2.Text = "Repair Allow data loss cannot be used together";
             }
-            labelWarning.Text = "Repair Allow data loss requires the database to be in single user mode";
+            if (!chkDoSingleUser.Checked)
+                labelWarning.Text = "Repair Allow data loss requires the database to be in single user mode";
 
         }
 
@@ -320,7 +333,8 @@ namespace SSMSFather
         private void radRepairFast_CheckedChanged(object sender, EventArgs e)
         {
             labelWarning2.Text = "";
-            labelWarning.Text = "Repair fast requires the database to be in single user mode";
+            if (!chkDoSingleUser.Checked)
+                labelWarning.Text = "Repair fast requires the database to be in single user mode";
             if (chkPhysicalOnly.Checked)
             {
                 chkPhysicalOnly.Checked = false;
@@ -331,7 +345,8 @@ namespace SSMSFather
         private void radRepairRebuild_CheckedChanged(object sender, EventArgs e)
         {
             labelWarning2.Text = "";
-            labelWarning.Text = "Repair rebuild requires the database to be in single user mode";
+            if (!chkDoSingleUser.Checked)
+                labelWarning.Text = "Repair rebuild requires the database to be in single user mode";
             if (chkPhysicalOnly.Checked)
             {
                 chkPhysicalOnly.Checked = false;

@@ -54,22 +54,24 @@ namespace SSMSFather
         private void ucDBCCCleanTable_Load(object sender, EventArgs e)
         {
             // The ']' is doubled so the name stays one bracketed identifier. Both user tables (U)
-            // and views (V) are listed.
-            System.Data.SqlClient.SqlDataReader sqldr = _frmParent.GetDataReaderFor("SELECT name FROM [" + this._szDbName.Replace("]", "]]") + "].sys.sysobjects WHERE type = 'U' or type = 'V' ORDER BY name");
+            // and views (V) are listed, by schema and name.
+            System.Data.SqlClient.SqlDataReader sqldr = _frmParent.GetDataReaderFor("SELECT s.name, o.name FROM [" + this._szDbName.Replace("]", "]]") + "].sys.sysobjects o JOIN [" + this._szDbName.Replace("]", "]]") + "].sys.schemas s ON s.schema_id = o.uid WHERE o.type = 'U' or o.type = 'V' ORDER BY s.name, o.name");
             if (sqldr == null)
             {
                 MessageBox.Show("Unable to load list of tables in the database");
                 return;
             }
 
-            // Stays -1 when no name matches the node name, ignoring case, so the combo shows no
-            // selection.
+            // Stays -1 when no name matches the node's, ignoring case, so the combo shows no
+            // selection. Names are bracketed with their schema, e.g. [dbo].[Orders]; the node's
+            // schema ends its context, "... and @Schema='dbo']".
             int iMatchIndex = -1;
-            string szLowerDB = _nodeInfo.Name;
+            int iSchema = _nodeInfo.Context.LastIndexOf("@Schema='") + "@Schema='".Length;
+            string szLowerDB = "[" + _nodeInfo.Context.Substring(iSchema, _nodeInfo.Context.Length - iSchema - 2).Replace("''", "'").Replace("]", "]]") + "].[" + _nodeInfo.Name.Replace("]", "]]") + "]";
 
             while (sqldr.Read())
             {
-                string sz = sqldr.GetString(0);
+                string sz = "[" + sqldr.GetString(0).Replace("]", "]]") + "].[" + sqldr.GetString(1).Replace("]", "]]") + "]";
                 if (sz.ToLower() == szLowerDB.ToLower())
                 {
                     iMatchIndex = comboBoxTableNames.Items.Add(sz);
@@ -125,7 +127,7 @@ namespace SSMSFather
 
         /// <summary>
         /// Order is single user, DBCC, then multi user. A table must be selected, because indexing
-        /// Items with -1 throws.
+        /// Items with -1 throws; the click checks it.
         /// </summary>
         private string BuildSQL()
         {
@@ -136,12 +138,14 @@ namespace SSMSFather
                 str += BuildSingleUser();
 
 
-            // The database name is a string literal, so quotes are doubled ("O'Hara" becomes
-            // 'O''Hara'). The table name is bracketed, so ']' is doubled.
-            str += "DBCC CleanTable('" + this._szDbName.Replace("'", "''") + "', [" + this.comboBoxTableNames.Items[this.comboBoxTableNames.SelectedIndex].ToString().Replace("]", "]]") + "]";
+            // Both names are string literals, so quotes are doubled ("O'Hara" becomes 'O''Hara').
+            // The table's listed name is already bracketed with its schema, e.g. [dbo].[Orders].
+            str += "DBCC CleanTable('" + this._szDbName.Replace("'", "''") + "', '" + this.comboBoxTableNames.Items[this.comboBoxTableNames.SelectedIndex].ToString().Replace("'", "''") + "'";
 
-            // The batch size text goes in unquoted. Its default is "0".
-            str += ", " + textBoxBatchSize.Text + ")";
+            // The batch size text goes in unquoted. Its default is "0"; an empty box leaves it out.
+            if (textBoxBatchSize.Text.Length > 0)
+                str += ", " + textBoxBatchSize.Text;
+            str += ")";
 
             if (this.chkDoSingleUser.Checked)
                 str += BuildMultiUser();
@@ -151,6 +155,12 @@ namespace SSMSFather
 
         private void button1_Click(object sender, EventArgs e)
         {
+            // Nothing is selected when the name was typed or matched no table or view.
+            if (this.comboBoxTableNames.SelectedIndex <= -1)
+            {
+                MessageBox.Show("Please choose a table or view");
+                return;
+            }
             string szSQL = BuildSQL();
             GuiUtil.RunSqlInNewWindow(szSQL, _frmParent.CodeRunMode);
             _frmParent.Close();

@@ -64,13 +64,19 @@ namespace SSMSFather
 
         private void button1_Click(object sender, EventArgs e)
         {
+            // Nothing is selected when the name was typed or matched no database.
+            if (this.comboBoxDBNames.SelectedIndex <= -1)
+            {
+                MessageBox.Show("Please choose a database");
+                return;
+            }
             string szSQL = BuildSQL();
             GuiUtil.RunSqlInNewWindow(szSQL, _frmParent.CodeRunMode);
             _frmParent.Close();
         }
 
         /// <summary>
-        /// A database must be selected, because indexing Items with -1 throws.
+        /// A database must be selected, because indexing Items with -1 throws; the click checks it.
         /// </summary>
         private string BuildSQL()
         {

@@ -51,6 +51,7 @@ namespace SSMSFather
             {
                 _messageTypes.Add(dr.GetString(0));
             }
+            dr.Close();
         }
 
         private void button1_Click(object sender, EventArgs e)
@@ -73,7 +74,8 @@ namespace SSMSFather
         /// </summary>
         private string BuildSQL()
         {
-            string szSql = "CREATE CONTRACT [" + textBoxName.Text + "]\r\n";
+            // "]" is doubled so the name stays inside the brackets.
+            string szSql = "CREATE CONTRACT [" + textBoxName.Text.Replace("]", "]]") + "]\r\n";
 
             if (!radDefault.Checked)
             {

@@ -104,16 +104,17 @@ namespace SSMSFather
                 textBoxName.Enabled = false;
                 SqlDataReader dr2 = _frmParent.GetDataReaderFor(
                     "SELECT sp.name, smt.validation, smt.xml_collection_id FROM [" +
-                    _szDbName.Replace("]", "]]") + "].sys.service_message_types smt join " +
-                    "sys.server_principals sp ON smt.principal_id =  sp.principal_id " +
+                    _szDbName.Replace("]", "]]") + "].sys.service_message_types smt join [" +
+                    _szDbName.Replace("]", "]]") + "].sys.database_principals sp ON smt.principal_id =  sp.principal_id " +
                     "WHERE smt.name = '" + _szPreSetMsgName + "'"
                 );
                 if (dr2.Read())
                 {
                     string szUserName = dr2.GetString(0);
-                    // Any owner other than sa switches to Specific and shows that name; sa leaves
-                    // Default selected.
-                    if ("sa" != szUserName)
+                    // The owner is a user of the database. Any owner other than dbo switches to
+                    // Specific and shows that name; dbo, which Default writes, leaves Default
+                    // selected.
+                    if ("dbo" != szUserName)
                     {
                         radSpecify.Checked = true;
                         textBoxOwner.Text = szUserName;
@@ -180,6 +181,12 @@ namespace SSMSFather
 
         private void button1_Click(object sender, EventArgs e)
         {
+            // Valid XML needs a schema collection, and the database may have none.
+            if (comboBoxValidation.SelectedIndex == 3 && comboBoxSchema.SelectedIndex <= -1)
+            {
+                MessageBox.Show("Please choose a schema collection");
+                return;
+            }
             string szSql = BuildSQL();
             GuiUtil.RunSqlInNewWindow(szSql, _frmParent.CodeRunMode);
             _frmParent.Close();
@@ -219,7 +226,7 @@ namespace SSMSFather
                     szSql += "WELL_FORMED_XML";
                     break;
                 case 3:
-                    // Index 3 requires a schema selected in comboBoxSchema.
+                    // Index 3 requires a schema selected in comboBoxSchema; the click checks it.
                     szSql += "VALID_XML WITH SCHEMA COLLECTION ";
                     szSql += comboBoxSchema.Items[comboBoxSchema.SelectedIndex];
                     break;

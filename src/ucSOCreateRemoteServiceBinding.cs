@@ -57,9 +57,9 @@ namespace SSMSFather
 
             iIndexStart = nodeInfo.Context.IndexOf("/ServiceBroker/RemoteServiceBinding[@Name=") + "/ServiceBroker/RemoteServiceBinding[@Name=".Length;
             iIndexEnd = nodeInfo.Context.IndexOf("]", iIndexStart);
-            // For "[@Name='rsb1']", the slice is "'rsb1'" and splitting on quotes gives "",
-            // "rsb1", "", so index 1 is the binding name.
-            this._szPresetRSBName = nodeInfo.Context.Substring(iIndexStart, iIndexEnd - iIndexStart).Split('\'')[1].Trim();
+            // For "[@Name='rsb1']", the slice is "'rsb1'" and the text between its outer quotes is
+            // the binding name, with doubled quotes made single: 'O''Neil' gives O'Neil.
+            this._szPresetRSBName = nodeInfo.Context.Substring(iIndexStart + 1, iIndexEnd - iIndexStart - 2).Replace("''", "'");
 
             InitializeComponent();
             labelCDB.Text = "Service Broker - ALTER Remote Service Binding";
@@ -82,7 +82,7 @@ namespace SSMSFather
             }
 
             // iSetIndex starts at 0, so when no service matches szToSet (including the empty
-            // create call), the first service is selected.
+            // create call), the first service is selected; with none listed nothing is.
             int iCounter = 0, iSetIndex = 0;
             while (sqlReader.Read())
             {
@@ -94,7 +94,8 @@ namespace SSMSFather
                 }
                 iCounter++;
             }
-            comboServiceName.SelectedIndex = iSetIndex;
+            if (comboServiceName.Items.Count > 0)
+                comboServiceName.SelectedIndex = iSetIndex;
             sqlReader.Close();
         }
 

@@ -247,16 +247,16 @@ namespace SSMSFather
             string szContractHere;
             if (!_bIsAlter)
             {
-                // Example output: "CREATE SERVICE [S]\r\n\tON QUEUE Q (\r\n\t[C1],
+                // Example output: "CREATE SERVICE [S]\r\n\tON QUEUE [Q] (\r\n\t[C1],
                 // \r\n\t[C2]\r\n)\r\nGO\r\n".
-                szSQL = "CREATE SERVICE [" + textBoxName.Text + "]\r\n";
+                szSQL = "CREATE SERVICE [" + EscapeIdentifier(textBoxName.Text) + "]\r\n";
                 // The owner clause is written only when "Specific" is checked, and the text goes
                 // in exactly as typed.
                 if (!radDefault.Checked)
                 {
                     szSQL += "\tAUTHORIZATION " + textBoxOwner.Text + "\r\n";
                 }
-                szSQL += "\tON QUEUE " + comboQueueName.Items[comboQueueName.SelectedIndex].ToString();
+                szSQL += "\tON QUEUE [" + EscapeIdentifier(comboQueueName.Items[comboQueueName.SelectedIndex].ToString()) + "]";
                 if (!radContactsNone.Checked)
                 {
                     bool bFirst = true;
@@ -286,7 +286,7 @@ namespace SSMSFather
                 {
                     szSQL += "\tAUTHORIZATION " + textBoxOwner.Text + "\r\n\t";
                 }
-                szSQL += "ON QUEUE [" + comboQueueName.Items[comboQueueName.SelectedIndex].ToString() + "]";
+                szSQL += "ON QUEUE [" + EscapeIdentifier(comboQueueName.Items[comboQueueName.SelectedIndex].ToString()) + "]";
 
                 szSQL += "\r\n\t(";
                 bool bFirst;
@@ -311,9 +311,10 @@ namespace SSMSFather
                     {
                         if (_contractsToRemove[szToRemove])
                         {
+                            // A removed row that had no contract chosen is skipped.
                             if (szToRemove.Length == 0)
                             {
-                                break;
+                                continue;
                             }
                             if (bFirst)
                             {
@@ -336,9 +337,10 @@ namespace SSMSFather
                     {
                         if (_contractsToRemove[szToRemove])
                         {
+                            // A removed row that had no contract chosen is skipped.
                             if (szToRemove.Length == 0)
                             {
-                                break;
+                                continue;
                             }
                             if (bFirst)
                             {

@@ -299,14 +299,14 @@ namespace SSMSFather
 															}
 														default:
 															{
-																stok = GetNextSqlToken(stok);
-																// The list is refilled for the scope parsed so far
-																// so that SetUserName can find the name.
+																// The token is the quoted user name. The list is
+																// refilled for the scope parsed so far so that
+																// SetUserName can find the name.
 																if (radScopeDatabase.Checked)
 																	unExecAs.FillList(_frmParent._con, _szDbName);
 																else
 																	unExecAs.FillList(_frmParent._con, "ServerPrincipals");
-																unExecAs.SetUserName(stok.Current_Token);
+																unExecAs.SetUserName(stok.Current_Token.Trim('\''));
 																radExecAsUser.Checked = true;
 																break;
 															}
@@ -390,6 +390,7 @@ namespace SSMSFather
 				}
 				else
 				{
+					rdr.Close();
 					MessageBox.Show("Unable to get the trigger details - the trigger " + _szTriggerName + " was not found in sys.server_sql_modules");
 					this.Enabled = false;
 				}
@@ -448,7 +449,8 @@ namespace SSMSFather
 				}
 				else if (tok.FullText.Substring(iStartPos, 1).ToUpper() == "'")
 				{
-					iEndPos = GetPosOfString("'", tok.FullText, iStartPos) + 1;
+					// A quoted name is kept whole, quotes included: "'audit user'".
+					iEndPos = GetPosOfString("'", tok.FullText, iStartPos + 1) + 1;
 					bDone = true;
 				}
 				else
@@ -706,7 +708,7 @@ namespace SSMSFather
 
 		private void treeViewDatabaseScope_AfterSelect(object sender, TreeViewEventArgs e)
 		{
-			// The handler is also wired to AfterCheck, and setting Checked below raises AfterCheck
+			// The handler is wired to AfterCheck, and setting Checked below raises AfterCheck
 			// again. This flag stops that from recursing.
 			if (_bInTreeviewOperation)
 				return;
@@ -1370,7 +1372,7 @@ namespace SSMSFather
             this.treeViewServerScope.Size = new System.Drawing.Size(392, 237);
             this.treeViewServerScope.TabIndex = 46;
             this.treeViewServerScope.AfterCheck += new System.Windows.Forms.TreeViewEventHandler(this.treeViewDatabaseScope_AfterSelect);
-            this.treeViewServerScope.AfterSelect += new System.Windows.Forms.TreeViewEventHandler(this.treeViewDatabaseScope_AfterSelect);
+            this.treeViewServerScope.AfterSelect += new System.Windows.Forms.TreeViewEventHandler(this.treeViewServerScope_AfterSelect);
             // 
             // treeViewDatabaseScope
             // 
@@ -1599,7 +1601,7 @@ namespace SSMSFather
             this.treeViewDatabaseScope.TabIndex = 47;
             this.treeViewDatabaseScope.Visible = false;
             this.treeViewDatabaseScope.AfterCheck += new System.Windows.Forms.TreeViewEventHandler(this.treeViewDatabaseScope_AfterSelect);
-            this.treeViewDatabaseScope.AfterSelect += new System.Windows.Forms.TreeViewEventHandler(this.treeViewDatabaseScope_AfterSelect);
+            this.treeViewDatabaseScope.AfterSelect += new System.Windows.Forms.TreeViewEventHandler(this.treeViewServerScope_AfterSelect);
             // 
             // textBoxName
             // 

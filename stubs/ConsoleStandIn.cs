@@ -83,8 +83,9 @@ namespace SSMSStubs
                 string szDb = (string)db[0], szQ = Catalog.Quote(szDb);
                 string szDbContext = szServer + "/Database[@Name='" + Escape(szDb) + "']";
                 ExplorerNode dbNode = new ExplorerNode(szDb, szDbContext, databases, connection);
-                Folder(dbNode, "Tables", szDbContext + "/Tables", catalog, "SELECT name FROM " + szQ + ".sys_sysobjects WHERE type = @type ORDER BY name", "Table", " and @Schema='dbo'", "@type", "U");
-                Folder(dbNode, "Views", szDbContext + "/Views", catalog, "SELECT name FROM " + szQ + ".sys_sysobjects WHERE type = @type ORDER BY name", "View", " and @Schema='dbo'", "@type", "V");
+                string szObjects = "SELECT o.name, s.name FROM " + szQ + ".sys_sysobjects o JOIN " + szQ + ".sys_schemas s ON s.schema_id = o.uid WHERE o.type = @type ORDER BY o.name";
+                Folder(dbNode, "Tables", szDbContext + "/Tables", catalog, szObjects, "Table", " and @Schema='{0}'", "@type", "U");
+                Folder(dbNode, "Views", szDbContext + "/Views", catalog, szObjects, "View", " and @Schema='{0}'", "@type", "V");
                 ExplorerNode broker = new ExplorerNode("Service Broker", szDbContext + "/ServiceBroker", dbNode, connection);
                 Folder(broker, "Message Types", szDbContext + "/ServiceBroker/MessageTypes", catalog, "SELECT name FROM " + szQ + ".sys_service_message_types ORDER BY name", "MessageType", "");
                 Folder(broker, "Contracts", szDbContext + "/ServiceBroker/Contracts", catalog, "SELECT name FROM " + szQ + ".sys_service_contracts ORDER BY name", "Contract", "");
@@ -124,7 +125,7 @@ namespace SSMSStubs
             ExplorerNode folder = new ExplorerNode(szText, szContext, parent, parent.Connection);
             string szOwner = szContext.Substring(0, szContext.LastIndexOf('/'));
             foreach (object[] row in catalog.Query(szSql, parameters))
-                new ExplorerNode((string)row[0], szOwner + "/" + szKind + "[@Name='" + Escape((string)row[0]) + "'" + szMore + "]", folder, parent.Connection);
+                new ExplorerNode((string)row[0], szOwner + "/" + szKind + "[@Name='" + Escape((string)row[0]) + "'" + string.Format(szMore, row.Length > 1 ? Escape((string)row[1]) : "") + "]", folder, parent.Connection);
         }
 
         void Raise(NodesChangedEventHandler handler, ExplorerNode node)

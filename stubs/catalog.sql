@@ -3,7 +3,8 @@
 -- @databases master|Sales|Bob's]Db
 
 -- @database-tables: made in every database
-CREATE TABLE sys_sysobjects (name NVARCHAR COLLATE NOCASE, id INT, type NVARCHAR);
+CREATE TABLE sys_sysobjects (name NVARCHAR COLLATE NOCASE, id INT, type NVARCHAR, uid INT);
+CREATE TABLE sys_schemas (name NVARCHAR COLLATE NOCASE, schema_id INT);
 CREATE TABLE sys_database_principals (name NVARCHAR COLLATE NOCASE, principal_id INT, type NVARCHAR, type_desc NVARCHAR, sid NVARCHAR);
 CREATE TABLE sys_xml_schema_collections (xml_collection_id INT, name NVARCHAR COLLATE NOCASE, principal_id INT);
 CREATE TABLE sys_service_message_types (name NVARCHAR COLLATE NOCASE, message_type_id INT, principal_id INT, validation NVARCHAR, xml_collection_id INT);
@@ -30,14 +31,15 @@ INSERT INTO master.sys_server_trigger_events VALUES (901, 24, 'CREATE_LOGIN'), (
 INSERT INTO master.sys_server_sql_modules VALUES (901, 'CREATE TRIGGER [trgServerAudit]' || char(13, 10) || 'ON ALL SERVER' || char(13, 10)
   || 'WITH EXECUTE AS ''auditLogin''' || char(13, 10) || 'FOR CREATE_LOGIN, ALTER_LOGIN' || char(13, 10) || 'AS PRINT ''login changed''');
 
-INSERT INTO Sales.sys_sysobjects VALUES ('Orders', 101, 'U'), ('Customers', 102, 'U'), ('OrderTotals', 103, 'V');
+INSERT INTO Sales.sys_schemas VALUES ('dbo', 1), ('audit', 5);
+INSERT INTO Sales.sys_sysobjects VALUES ('Orders', 101, 'U', 1), ('Customers', 102, 'U', 1), ('OrderTotals', 103, 'V', 1), ('OrderLog', 104, 'U', 5);
 INSERT INTO Sales.sys_database_principals VALUES
   ('public', 0, 'R', 'DATABASE_ROLE', NULL), ('dbo', 1, 'S', 'SQL_USER', '0x01'), ('guest', 2, 'S', 'SQL_USER', '0x00'),
   ('INFORMATION_SCHEMA', 3, 'S', 'SQL_USER', NULL), ('salesUser', 5, 'S', 'SQL_USER', '0x05'), ('remoteUser', 6, 'S', 'SQL_USER', '0x06'),
   ('db_owner', 16384, 'R', 'DATABASE_ROLE', '0x4000');
 INSERT INTO Sales.sys_xml_schema_collections VALUES (1, 'sys', 4), (65536, 'OrderSchema', 1);
 INSERT INTO Sales.sys_service_message_types VALUES
-  ('DEFAULT', 14, 1, 'N ', NULL), ('OrderRequest', 65536, 2, 'X ', 65536), ('OrderReply', 65537, 1, 'E ', NULL), ('OrderNote', 65538, 1, 'X ', NULL);
+  ('DEFAULT', 14, 1, 'N ', NULL), ('OrderRequest', 65536, 5, 'X ', 65536), ('OrderReply', 65537, 1, 'E ', NULL), ('OrderNote', 65538, 1, 'X ', NULL);
 INSERT INTO Sales.sys_service_contracts VALUES ('DEFAULT', 6, 1), ('OrderContract', 65536, 1), ('ReplyContract', 65537, 1);
 INSERT INTO Sales.sys_service_queues VALUES ('OrderQueue', 201), ('ReplyQueue', 202);
 INSERT INTO Sales.sys_services VALUES ('OrderService', 65536, 1, 201), ('ReplyService', 65537, 1, 202);
@@ -48,7 +50,8 @@ INSERT INTO Sales.sys_trigger_events VALUES (301, 21, 'CREATE_TABLE'), (301, 23,
 INSERT INTO Sales.sys_all_sql_modules VALUES (301, 'CREATE TRIGGER [trgSalesDdl]' || char(13, 10) || 'ON DATABASE' || char(13, 10)
   || 'WITH EXECUTE AS SELF' || char(13, 10) || 'FOR CREATE_TABLE, DROP_TABLE' || char(13, 10) || 'AS ROLLBACK');
 
-INSERT INTO "Bob's]Db".sys_sysobjects VALUES ('Notes', 101, 'U');
+INSERT INTO "Bob's]Db".sys_schemas VALUES ('dbo', 1);
+INSERT INTO "Bob's]Db".sys_sysobjects VALUES ('Notes', 101, 'U', 1);
 INSERT INTO "Bob's]Db".sys_database_principals VALUES ('dbo', 1, 'S', 'SQL_USER', '0x01');
 INSERT INTO "Bob's]Db".sys_service_message_types VALUES ('DEFAULT', 14, 1, 'N ', NULL);
 INSERT INTO "Bob's]Db".sys_service_contracts VALUES ('DEFAULT', 6, 1);

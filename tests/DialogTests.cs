@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
+using Microsoft.SqlServer.Management.Common;
 using SSMSFather;
 using SSMSStubs;
 using Xunit;
@@ -145,13 +146,13 @@ public class DialogTests
     {
         Ui.Run(() =>
         {
-            frmActionTemplate form = OpenIn(GenOnly, Sales("Tables", "Orders"), "DBCC Check Table...");
+            frmActionTemplate form = OpenIn(GenOnly, Sales("Tables", "OrderLog"), "DBCC Check Table...");
             ComboBox tables = Ui.Get<ComboBox>(form, "comboBoxDBNames");
-            Assert.Equal(new[] { "Customers", "Orders" }, tables.Items.Cast<string>());
-            Assert.Equal("Orders", tables.Text);
+            Assert.Equal(new[] { "[audit].[OrderLog]", "[dbo].[Customers]", "[dbo].[Orders]" }, tables.Items.Cast<string>());
+            Assert.Equal("[audit].[OrderLog]", tables.Text);
             Ui.Check(form, "chkDataPurity");
             Ui.Click(form, "buttonExecute");
-            Assert.Equal("DBCC CheckTable('Orders') WITH DATA_PURITY", Ui.Script);
+            Assert.Equal("DBCC CheckTable('[audit].[OrderLog]') WITH DATA_PURITY", Ui.Script);
         });
     }
 
@@ -162,11 +163,11 @@ public class DialogTests
         {
             frmActionTemplate form = OpenIn(GenOnly, Sales("Views", "OrderTotals"), "DBCC Clean Table...");
             ComboBox tables = Ui.Get<ComboBox>(form, "comboBoxTableNames");
-            Assert.Equal(new[] { "Customers", "Orders", "OrderTotals" }, tables.Items.Cast<string>());
-            Assert.Equal("OrderTotals", tables.Text);
+            Assert.Equal(new[] { "[audit].[OrderLog]", "[dbo].[Customers]", "[dbo].[Orders]", "[dbo].[OrderTotals]" }, tables.Items.Cast<string>());
+            Assert.Equal("[dbo].[OrderTotals]", tables.Text);
             Ui.Get<TextBox>(form, "textBoxBatchSize").Text = "500";
             Ui.Click(form, "buttonExecute");
-            Assert.Equal("DBCC CleanTable('Sales', [OrderTotals], 500)", Ui.Script);
+            Assert.Equal("DBCC CleanTable('Sales', '[dbo].[OrderTotals]', 500)", Ui.Script);
         });
     }
 
@@ -187,6 +188,13 @@ public class DialogTests
                 Ui.Click(form, "button1");
                 Assert.Equal("CREATE MESSAGE TYPE OrderCancel\r\n\tAUTHORIZATION salesUser\r\n\tVALIDATION = " + clauses[i] + "\r\nGO\r\n", Ui.Script);
             }
+
+            // A database without schema collections: Valid XML asks for one.
+            frmActionTemplate noSchemas = OpenIn(GenOnly, Ui.Node("Databases", "Bob's]Db", "Service Broker", "Message Types"), "New Message Type...");
+            Ui.Get<TextBox>(noSchemas, "textBoxName").Text = "Note";
+            Ui.Get<ComboBox>(noSchemas, "comboBoxValidation").SelectedIndex = 3;
+            Assert.Equal("Please choose a schema collection", Ui.MessageBoxOf(() => Ui.Click(noSchemas, "button1")));
+            noSchemas.Close();
         });
     }
 
@@ -201,7 +209,7 @@ public class DialogTests
             Assert.Equal("OrderSchema", Ui.Get<ComboBox>(form, "comboBoxSchema").Text);
             Ui.Click(form, "button1");
             Assert.Equal("ALTER MESSAGE TYPE OrderRequest\r\n\tVALIDATION = VALID_XML WITH SCHEMA COLLECTION OrderSchema\r\nGO\r\n"
-                + "\tALTER AUTHORIZATION ON Message Type::OrderRequest TO appLogin\r\n\r\nGO\r\n", Ui.Script);
+                + "\tALTER AUTHORIZATION ON Message Type::OrderRequest TO salesUser\r\n\r\nGO\r\n", Ui.Script);
 
             foreach (var c in new[] { ("OrderReply", 1), ("OrderNote", 2), ("DEFAULT", 0) })
             {
@@ -252,7 +260,7 @@ public class DialogTests
             Assert.Equal("Please make sure each contact has a chosen name", Ui.MessageBoxOf(() => Ui.Click(form, "button1")));
             Ui.Get<ComboBox>(rows.Controls[1], "comboMessageType").Text = "ReplyContract";
             Ui.Click(form, "button1");
-            Assert.Equal("CREATE SERVICE [AuditService]\r\n\tON QUEUE ReplyQueue (\r\n\t[OrderContract], \r\n\t[ReplyContract]\r\n)\r\nGO\r\n", Ui.Script);
+            Assert.Equal("CREATE SERVICE [AuditService]\r\n\tON QUEUE [ReplyQueue] (\r\n\t[OrderContract], \r\n\t[ReplyContract]\r\n)\r\nGO\r\n", Ui.Script);
         });
     }
 
@@ -265,11 +273,24 @@ public class DialogTests
             Assert.Equal("OrderQueue", Ui.Get<ComboBox>(form, "comboQueueName").Text);
             Panel rows = Ui.Get<Panel>(form, "panelMessages");
             Assert.Equal("OrderContract", Ui.Get<ComboBox>(rows.Controls[0], "comboMessageType").Text);
+            // A row removed before its contract was chosen does not stop later removals.
+            Ui.Click(form, "buttonAddMessage");
+            Ui.ClickOn(Ui.Get<LinkLabel>(rows.Controls[1], "linkLabelDeleteThis"));
             Ui.ClickOn(Ui.Get<LinkLabel>(rows.Controls[0], "linkLabelDeleteThis"));
             Ui.Click(form, "buttonAddMessage");
             Ui.Get<ComboBox>(rows.Controls[0], "comboMessageType").Text = "ReplyContract";
             Ui.Click(form, "button1");
             Assert.Equal("ALTER SERVICE [OrderService]\r\n\tON QUEUE [OrderQueue]\r\n\t(DROP CONTRACT [OrderContract]\r\n, \r\n\tADD CONTRACT [ReplyContract])", Ui.Script);
+
+            // The same with None chosen for the contracts.
+            form = OpenIn(GenOnly, Sales("Service Broker", "Services", "OrderService"), "Alter Service...");
+            rows = Ui.Get<Panel>(form, "panelMessages");
+            Ui.Click(form, "buttonAddMessage");
+            Ui.ClickOn(Ui.Get<LinkLabel>(rows.Controls[1], "linkLabelDeleteThis"));
+            Ui.ClickOn(Ui.Get<LinkLabel>(rows.Controls[0], "linkLabelDeleteThis"));
+            Ui.Check(form, "radContactsNone");
+            Ui.Click(form, "button1");
+            Assert.Equal("ALTER SERVICE [OrderService]\r\n\tON QUEUE [OrderQueue]\r\n\t(DROP CONTRACT [OrderContract]\r\n)", Ui.Script);
         });
     }
 
@@ -336,6 +357,8 @@ public class DialogTests
             Assert.Null(Ui.LastQueryWindow);
             Ui.TreeNodeOf(Ui.Get<TreeView>(form, "treeViewDatabaseScope").Nodes, "DDL_VIEW_EVENTS").Checked = true;
             Ui.TreeNodeOf(Ui.Get<TreeView>(form, "treeViewDatabaseScope").Nodes, "DROP_TABLE").Checked = true;
+            // Selecting the unticked group's label leaves its ticked child as it is.
+            Ui.Get<TreeView>(form, "treeViewDatabaseScope").SelectedNode = Ui.TreeNodeOf(Ui.Get<TreeView>(form, "treeViewDatabaseScope").Nodes, "DDL_TABLE_EVENTS");
             Ui.Click(form, "buttonExec");
             Assert.Equal("USE [Sales]\r\nGO\r\nCREATE TRIGGER [trgAudit]\r\n\tON DATABASE\r\n\tWITH EXEC AS CALLER\r\n\tFOR DROP_TABLE, DDL_VIEW_EVENTS\r\n\tAS PRINT 'x'\r\nGO", Ui.Script);
 
@@ -367,6 +390,47 @@ public class DialogTests
             Assert.Equal("auditLogin", Ui.Get<ComboBox>(form, "unExecAs").Text);
             Ui.Click(form, "buttonExec");
             Assert.Equal("ALTER TRIGGER [trgServerAudit]\r\n\tON ALL SERVER\r\n\tWITH EXEC AS 'auditLogin'\r\n\tFOR CREATE_LOGIN, ALTER_LOGIN\r\n\tAS PRINT 'login changed'\r\nGO", Ui.Script);
+        });
+    }
+
+    [Fact]
+    public void DbccDialogsAskForANameFromTheList()
+    {
+        Ui.Run(() =>
+        {
+            foreach (var c in new[] { (Sales(), "DBCC Check Db...", "buttonExecute", "database"), (Sales(), "DBCC Check Alloc...", "buttonExecute", "database"),
+                (Sales(), "DBCC Check Catalog...", "buttonExecute", "database"), (Sales(), "DBCC Open Tran...", "button1", "database"),
+                (Sales("Tables", "Orders"), "DBCC Check Table...", "buttonExecute", "table"), (Sales("Views", "OrderTotals"), "DBCC Clean Table...", "buttonExecute", "table or view") })
+            {
+                frmActionTemplate form = OpenIn(GenOnly, c.Item1, c.Item2);
+                // As when the node's name matches no listed name: nothing is selected.
+                form.Controls.Find("comboBoxDBNames", true).Concat(form.Controls.Find("comboBoxTableNames", true)).OfType<ComboBox>().Single().SelectedIndex = -1;
+                Assert.Equal("Please choose a " + c.Item4, Ui.MessageBoxOf(() => Ui.Click(form, c.Item3)));
+                Assert.Null(Ui.LastQueryWindow);
+                form.Close();
+            }
+        });
+    }
+
+    [Fact]
+    public void AServerThatCannotBeReachedOpensNoForm()
+    {
+        Ui.Run(() =>
+        {
+            SqlConnectionInfo down = new SqlConnectionInfo { ServerName = "127.0.0.1,1", UserName = "sa",
+                ConnectionString = "Data Source=127.0.0.1,1;User ID=sa;Password=stand-in;Encrypt=false;Pooling=false;Connect Timeout=2" };
+            ExplorerNode node = new ExplorerNode("Down", Sales().Context, Ui.Node("Databases"), down);
+            try
+            {
+                Ui.Explorer.Select(node);
+                string szText = Ui.MessageBoxOf(() => Ui.Explorer.ContextMenuFor(node).Items.Cast<ToolStripItem>().First(i => i.Text == "DBCC Check Db...").PerformClick());
+                Assert.StartsWith("Unable to open connection: ", szText);
+                Assert.Empty(Application.OpenForms.OfType<frmActionTemplate>());
+            }
+            finally
+            {
+                node.TreeNode.Remove();
+            }
         });
     }
 
