@@ -48,8 +48,8 @@ namespace SSMSFather
             panelMain = new System.Windows.Forms.Panel();
             toolStrip1 = new System.Windows.Forms.ToolStrip();
             toolStripDropDownButton1 = new System.Windows.Forms.ToolStripDropDownButton();
-            toClipboardToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            toFileToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            generateSqlToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            generateAndRunToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             copyToClipboardToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             toolStripButton1 = new System.Windows.Forms.ToolStripButton();
             buttonCancel = new System.Windows.Forms.Button();
@@ -245,26 +245,26 @@ namespace SSMSFather
             // 
             // toolStripDropDownButton1
             // 
-            toolStripDropDownButton1.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] { toClipboardToolStripMenuItem, toFileToolStripMenuItem, copyToClipboardToolStripMenuItem });
+            toolStripDropDownButton1.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] { generateSqlToolStripMenuItem, generateAndRunToolStripMenuItem, copyToClipboardToolStripMenuItem });
             toolStripDropDownButton1.Image = (System.Drawing.Image)resources.GetObject("toolStripDropDownButton1.Image");
             toolStripDropDownButton1.ImageTransparentColor = System.Drawing.Color.Magenta;
             toolStripDropDownButton1.Name = "toolStripDropDownButton1";
             toolStripDropDownButton1.Size = new System.Drawing.Size(63, 22);
             toolStripDropDownButton1.Text = "Script";
             // 
-            // toClipboardToolStripMenuItem
+            // generateSqlToolStripMenuItem
             // 
-            toClipboardToolStripMenuItem.Name = "toClipboardToolStripMenuItem";
-            toClipboardToolStripMenuItem.Size = new System.Drawing.Size(185, 22);
-            toClipboardToolStripMenuItem.Text = "Generate SQL...";
-            toClipboardToolStripMenuItem.Click += toClipboardToolStripMenuItem_Click;
+            generateSqlToolStripMenuItem.Name = "generateSqlToolStripMenuItem";
+            generateSqlToolStripMenuItem.Size = new System.Drawing.Size(185, 22);
+            generateSqlToolStripMenuItem.Text = "Generate SQL...";
+            generateSqlToolStripMenuItem.Click += generateSqlToolStripMenuItem_Click;
             // 
-            // toFileToolStripMenuItem
+            // generateAndRunToolStripMenuItem
             // 
-            toFileToolStripMenuItem.Name = "toFileToolStripMenuItem";
-            toFileToolStripMenuItem.Size = new System.Drawing.Size(185, 22);
-            toFileToolStripMenuItem.Text = "Generate and Run...";
-            toFileToolStripMenuItem.Click += toFileToolStripMenuItem_Click;
+            generateAndRunToolStripMenuItem.Name = "generateAndRunToolStripMenuItem";
+            generateAndRunToolStripMenuItem.Size = new System.Drawing.Size(185, 22);
+            generateAndRunToolStripMenuItem.Text = "Generate and Run...";
+            generateAndRunToolStripMenuItem.Click += generateAndRunToolStripMenuItem_Click;
             // 
             // copyToClipboardToolStripMenuItem
             // 
@@ -290,7 +290,7 @@ namespace SSMSFather
             buttonCancel.TabIndex = 4;
             buttonCancel.Text = "Close";
             buttonCancel.UseVisualStyleBackColor = true;
-            buttonCancel.Click += button2_Click;
+            buttonCancel.Click += buttonCancel_Click;
             // 
             // frmActionTemplate
             // 
@@ -328,8 +328,8 @@ namespace SSMSFather
         protected System.Windows.Forms.Panel panelMain;
         protected System.Windows.Forms.ToolStrip toolStrip1;
         protected System.Windows.Forms.ToolStripDropDownButton toolStripDropDownButton1;
-        protected System.Windows.Forms.ToolStripMenuItem toClipboardToolStripMenuItem;
-        protected System.Windows.Forms.ToolStripMenuItem toFileToolStripMenuItem;
+        protected System.Windows.Forms.ToolStripMenuItem generateSqlToolStripMenuItem;
+        protected System.Windows.Forms.ToolStripMenuItem generateAndRunToolStripMenuItem;
         protected System.Windows.Forms.ToolStripButton toolStripButton1;
         protected System.Windows.Forms.Panel panelProgress;
         protected System.Windows.Forms.Panel panel7;

@@ -85,7 +85,7 @@ namespace SSMSFather
             labelConnUserName.Text = nodeContext.Connection.UserName;
             linkLabelCancel.Enabled = false;
         }
-        private void button2_Click(object sender, EventArgs e)
+        private void buttonCancel_Click(object sender, EventArgs e)
         {
             this.Close();                //Exit, no choice.
             this.Dispose(true);
@@ -134,7 +134,7 @@ namespace SSMSFather
         private void frmActionTemplate_Load(object sender, EventArgs e)
         {
             _runMode = RunMode.GenAndRun;
-            toFileToolStripMenuItem.Checked = true;
+            generateAndRunToolStripMenuItem.Checked = true;
         }
 
         private void DisableAllControls()
@@ -219,28 +219,28 @@ namespace SSMSFather
         /// Each mode handler checks exactly one of the three items, keeping the menu in step with
         /// _runMode.
         /// </summary>
-        private void toClipboardToolStripMenuItem_Click(object sender, EventArgs e)
+        private void generateSqlToolStripMenuItem_Click(object sender, EventArgs e)
         {
             _runMode = RunMode.GenOnly;
-            toClipboardToolStripMenuItem.Checked = true;
+            generateSqlToolStripMenuItem.Checked = true;
             copyToClipboardToolStripMenuItem.Checked = false;
-            toFileToolStripMenuItem.Checked = false;
+            generateAndRunToolStripMenuItem.Checked = false;
         }
 
-        private void toFileToolStripMenuItem_Click(object sender, EventArgs e)
+        private void generateAndRunToolStripMenuItem_Click(object sender, EventArgs e)
         {
             _runMode = RunMode.GenAndRun;
-            toClipboardToolStripMenuItem.Checked = false;
+            generateSqlToolStripMenuItem.Checked = false;
             copyToClipboardToolStripMenuItem.Checked = false;
-            toFileToolStripMenuItem.Checked = true;
+            generateAndRunToolStripMenuItem.Checked = true;
         }
 
         private void copyToClipboardToolStripMenuItem_Click(object sender, EventArgs e)
         {
             _runMode = RunMode.ClipIt;
-            toClipboardToolStripMenuItem.Checked = false;
+            generateSqlToolStripMenuItem.Checked = false;
             copyToClipboardToolStripMenuItem.Checked = true;
-            toFileToolStripMenuItem.Checked = false;
+            generateAndRunToolStripMenuItem.Checked = false;
         }
         #endregion
 
