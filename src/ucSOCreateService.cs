@@ -46,7 +46,7 @@ namespace SSMSFather
             _szDbName = nodeInfo.Name;
             InitializeComponent();
         }
-        public ucSOCreateService(INodeInformation nodeInfo, bool bIsALter)
+        public ucSOCreateService(INodeInformation nodeInfo, bool bIsAlter)
         {
             // This overload always opens in alter mode, whatever the flag passed in.
             _bIsAlter = true;

@@ -20,7 +20,7 @@ namespace SSMSFather
 		}
 
 		// For ALTER
-		public ucTriggerDDL(Microsoft.SqlServer.Management.UI.VSIntegration.ObjectExplorer.INodeInformation nodeInfo, bool bServerScope, bool bIsALter)
+		public ucTriggerDDL(Microsoft.SqlServer.Management.UI.VSIntegration.ObjectExplorer.INodeInformation nodeInfo, bool bServerScope, bool bIsAlter)
 		{
 			_bIsAlter = true;
 			_nodeInfo = nodeInfo;
@@ -419,14 +419,14 @@ namespace SSMSFather
 				// /* */
 				if (tok.FullText.Substring(iStartPos, 2).ToUpper() == "/*")
 				{
-					int szEndOfComment = GetPosOfString("*/", tok.FullText, iStartPos);
-					iStartPos = szEndOfComment + 2;
+					int iEndOfComment = GetPosOfString("*/", tok.FullText, iStartPos);
+					iStartPos = iEndOfComment + 2;
 				}
 				else if (tok.FullText.Substring(iStartPos, 2).ToUpper() == "--")
 				{
 					// A line comment runs to the next CRLF and resumes after it.
-					int szEndOfComment = GetPosOfString("\r\n", tok.FullText, iStartPos);
-					iStartPos = szEndOfComment + 2;
+					int iEndOfComment = GetPosOfString("\r\n", tok.FullText, iStartPos);
+					iStartPos = iEndOfComment + 2;
 				}
 				else if (tok.FullText.Substring(iStartPos, 2).ToUpper() == "\r\n")
 				{
@@ -706,7 +706,7 @@ namespace SSMSFather
 
 		private bool _bInTreeviewOperation;
 
-		private void treeViewDatabaseScope_AfterSelect(object sender, TreeViewEventArgs e)
+		private void treeViewScope_AfterCheck(object sender, TreeViewEventArgs e)
 		{
 			// The handler is wired to AfterCheck, and setting Checked below raises AfterCheck
 			// again. This flag stops that from recursing.
@@ -751,7 +751,7 @@ namespace SSMSFather
 			unExecAs.FillList(_frmParent._con, _szDbName);
 		}
 
-		private void treeViewServerScope_AfterSelect(object sender, TreeViewEventArgs e)
+		private void treeViewScope_AfterSelect(object sender, TreeViewEventArgs e)
 		{
 		}
 
@@ -1371,8 +1371,8 @@ namespace SSMSFather
             treeNode31});
             this.treeViewServerScope.Size = new System.Drawing.Size(392, 237);
             this.treeViewServerScope.TabIndex = 46;
-            this.treeViewServerScope.AfterCheck += new System.Windows.Forms.TreeViewEventHandler(this.treeViewDatabaseScope_AfterSelect);
-            this.treeViewServerScope.AfterSelect += new System.Windows.Forms.TreeViewEventHandler(this.treeViewServerScope_AfterSelect);
+            this.treeViewServerScope.AfterCheck += new System.Windows.Forms.TreeViewEventHandler(this.treeViewScope_AfterCheck);
+            this.treeViewServerScope.AfterSelect += new System.Windows.Forms.TreeViewEventHandler(this.treeViewScope_AfterSelect);
             // 
             // treeViewDatabaseScope
             // 
@@ -1600,8 +1600,8 @@ namespace SSMSFather
             this.treeViewDatabaseScope.Size = new System.Drawing.Size(392, 236);
             this.treeViewDatabaseScope.TabIndex = 47;
             this.treeViewDatabaseScope.Visible = false;
-            this.treeViewDatabaseScope.AfterCheck += new System.Windows.Forms.TreeViewEventHandler(this.treeViewDatabaseScope_AfterSelect);
-            this.treeViewDatabaseScope.AfterSelect += new System.Windows.Forms.TreeViewEventHandler(this.treeViewServerScope_AfterSelect);
+            this.treeViewDatabaseScope.AfterCheck += new System.Windows.Forms.TreeViewEventHandler(this.treeViewScope_AfterCheck);
+            this.treeViewDatabaseScope.AfterSelect += new System.Windows.Forms.TreeViewEventHandler(this.treeViewScope_AfterSelect);
             // 
             // textBoxName
             // 
