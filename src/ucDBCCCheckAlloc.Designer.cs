@@ -211,7 +211,7 @@ namespace SSMSFather
             this.buttonExecute.TabIndex = 5;
             this.buttonExecute.Text = "E&xecute";
             this.buttonExecute.UseVisualStyleBackColor = true;
-            this.buttonExecute.Click += new System.EventHandler(this.button1_Click);
+            this.buttonExecute.Click += new System.EventHandler(this.buttonExecute_Click);
             // 
             // labelWarning
             // 

@@ -104,14 +104,14 @@ namespace SSMSFather
 
             // True until the first option is written. The first option adds " WITH ", later ones a
             // comma. For example, all errors plus table lock gives " WITH ALL_ERRORMSGS, TABLOCK".
-            bool bOptionAdded = true;
+            bool bFirst = true;
 
             if (chkAllErrMsgs.Checked)
             {
-                if (bOptionAdded)
+                if (bFirst)
                 {
                     theSql += " WITH ";
-                    bOptionAdded = false;
+                    bFirst = false;
                 }
                 else
                     theSql += ", ";
@@ -121,10 +121,10 @@ namespace SSMSFather
 
             if (chkNoInfoMsgs.Checked)
             {
-                if (bOptionAdded)
+                if (bFirst)
                 {
                     theSql += " WITH ";
-                    bOptionAdded = false;
+                    bFirst = false;
                 }
                 else
                     theSql += ", ";
@@ -134,10 +134,10 @@ namespace SSMSFather
 
             if (chkTableLock.Checked)
             {
-                if (bOptionAdded)
+                if (bFirst)
                 {
                     theSql += " WITH ";
-                    bOptionAdded = false;
+                    bFirst = false;
                 }
                 else
                     theSql += ", ";
@@ -147,10 +147,10 @@ namespace SSMSFather
 
             if (chkEstimateOnly.Checked)
             {
-                if (bOptionAdded)
+                if (bFirst)
                 {
                     theSql += " WITH ";
-                    bOptionAdded = false;
+                    bFirst = false;
                 }
                 else
                     theSql += ", ";
@@ -168,7 +168,7 @@ namespace SSMSFather
         /// The script opens in a new query window rather than running here. The parent form is then
         /// closed and disposed.
         /// </summary>
-        private void button1_Click(object sender, EventArgs e)
+        private void buttonExecute_Click(object sender, EventArgs e)
         {
             // Nothing is selected when the name was typed or matched no database.
             if (comboBoxDBNames.SelectedIndex <= -1)

@@ -63,7 +63,7 @@ namespace SSMSFather
             return theSql;
         }
 
-        private void button1_Click(object sender, EventArgs e)
+        private void buttonExecute_Click(object sender, EventArgs e)
         {
             // Nothing is selected when the name was typed or matched no database.
             if (comboBoxDBNames.SelectedIndex <= -1)

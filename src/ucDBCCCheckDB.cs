@@ -247,7 +247,7 @@ GO
         /// After the script is handed to the new window, the parent form is closed and disposed, so
         /// this panel is never reused.
         /// </summary>
-        private void button1_Click(object sender, EventArgs e)
+        private void buttonExecute_Click(object sender, EventArgs e)
         {
             // Nothing is selected when the name was typed or matched no database.
             if (comboBoxDBNames.SelectedIndex <= -1)
@@ -616,7 +616,7 @@ GO
             this.buttonExecute.TabIndex = 5;
             this.buttonExecute.Text = "E&xecute";
             this.buttonExecute.UseVisualStyleBackColor = true;
-            this.buttonExecute.Click += new System.EventHandler(this.button1_Click);
+            this.buttonExecute.Click += new System.EventHandler(this.buttonExecute_Click);
             // 
             // labelWarning
             // 

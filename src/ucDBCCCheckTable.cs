@@ -118,15 +118,15 @@ namespace SSMSFather
             // This stays true until the first WITH option is written, so only the first option
             // gets " WITH " and later ones get ", ". For example, All Error Messages plus Table
             // Lock gives " WITH ALL_ERRORMSGS, TABLOCK".
-            bool bParen = true;
+            bool bFirst = true;
 
 
             if (chkAllErrMsgs.Checked)
             {
-                if (bParen)
+                if (bFirst)
                 {
                     szsql += " WITH ";
-                    bParen = false;
+                    bFirst = false;
                 }
                 else
                     szsql += ", ";
@@ -135,10 +135,10 @@ namespace SSMSFather
 
             if (chkNoInfoMsgs.Checked)
             {
-                if (bParen)
+                if (bFirst)
                 {
                     szsql += " WITH ";
-                    bParen = false;
+                    bFirst = false;
                 }
                 else
                     szsql += ", ";
@@ -147,10 +147,10 @@ namespace SSMSFather
 
             if (chkTableLock.Checked)
             {
-                if (bParen)
+                if (bFirst)
                 {
                     szsql += " WITH ";
-                    bParen = false;
+                    bFirst = false;
                 }
                 else
                     szsql += ", ";
@@ -159,10 +159,10 @@ namespace SSMSFather
 
             if (chkEstimateOnly.Checked)
             {
-                if (bParen)
+                if (bFirst)
                 {
                     szsql += " WITH ";
-                    bParen = false;
+                    bFirst = false;
                 }
                 else
                     szsql += ", ";
@@ -171,10 +171,10 @@ namespace SSMSFather
 
             if (chkPhysicalOnly.Checked)
             {
-                if (bParen)
+                if (bFirst)
                 {
                     szsql += " WITH ";
-                    bParen = false;
+                    bFirst = false;
                 }
                 else
                     szsql += ", ";
@@ -183,10 +183,10 @@ namespace SSMSFather
 
             if (chkDataPurity.Checked)
             {
-                if (bParen)
+                if (bFirst)
                 {
                     szsql += " WITH ";
-                    bParen = false;
+                    bFirst = false;
                 }
                 else
                     szsql += ", ";
@@ -201,7 +201,7 @@ namespace SSMSFather
             return szsql;
         }
 
-        private void button1_Click(object sender, EventArgs e)
+        private void buttonExecute_Click(object sender, EventArgs e)
         {
             // Nothing is selected when the name was typed or matched no table.
             if (comboBoxTableNames.SelectedIndex <= -1)

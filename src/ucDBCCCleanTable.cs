@@ -43,8 +43,7 @@ namespace SSMSFather
             // next ']' is split on the quote, and piece 1 is the name, here "Sales".
             int iIndex = _nodeInfo.Context.IndexOf("/Database[@Name=") + "/Database[@Name=".Length;
             int iIndex2 = _nodeInfo.Context.IndexOf("]", iIndex);
-            char quoteMark = '\'';
-            _szDbName = _nodeInfo.Context.Substring(iIndex, iIndex2 - iIndex).Split(quoteMark)[1].Trim();
+            _szDbName = _nodeInfo.Context.Substring(iIndex, iIndex2 - iIndex).Split('\'')[1].Trim();
 
             _szTableName = nodeInfo.Name;
 
@@ -67,12 +66,12 @@ namespace SSMSFather
             // schema ends its context, "... and @Schema='dbo']".
             int iMatchIndex = -1;
             int iSchema = _nodeInfo.Context.LastIndexOf("@Schema='") + "@Schema='".Length;
-            string szLowerDB = "[" + _nodeInfo.Context.Substring(iSchema, _nodeInfo.Context.Length - iSchema - 2).Replace("''", "'").Replace("]", "]]") + "].[" + _nodeInfo.Name.Replace("]", "]]") + "]";
+            string szObjectName = "[" + _nodeInfo.Context.Substring(iSchema, _nodeInfo.Context.Length - iSchema - 2).Replace("''", "'").Replace("]", "]]") + "].[" + _nodeInfo.Name.Replace("]", "]]") + "]";
 
             while (sqldr.Read())
             {
                 string sz = "[" + sqldr.GetString(0).Replace("]", "]]") + "].[" + sqldr.GetString(1).Replace("]", "]]") + "]";
-                if (sz.ToLower() == szLowerDB.ToLower())
+                if (sz.ToLower() == szObjectName.ToLower())
                 {
                     iMatchIndex = comboBoxTableNames.Items.Add(sz);
                 }
@@ -140,7 +139,7 @@ namespace SSMSFather
 
             // Both names are string literals, so quotes are doubled ("O'Hara" becomes 'O''Hara').
             // The table's listed name is already bracketed with its schema, e.g. [dbo].[Orders].
-            str += "DBCC CleanTable('" + this._szDbName.Replace("'", "''") + "', '" + this.comboBoxTableNames.Items[this.comboBoxTableNames.SelectedIndex].ToString().Replace("'", "''") + "'";
+            str += "DBCC CleanTable('" + this._szDbName.Replace("'", "''") + "', '" + szTableName.Replace("'", "''") + "'";
 
             // The batch size text goes in unquoted. Its default is "0"; an empty box leaves it out.
             if (textBoxBatchSize.Text.Length > 0)
@@ -153,7 +152,7 @@ namespace SSMSFather
             return str;
         }
 
-        private void button1_Click(object sender, EventArgs e)
+        private void buttonExecute_Click(object sender, EventArgs e)
         {
             // Nothing is selected when the name was typed or matched no table or view.
             if (this.comboBoxTableNames.SelectedIndex <= -1)
@@ -246,7 +245,7 @@ namespace SSMSFather
             this.buttonExecute.TabIndex = 5;
             this.buttonExecute.Text = "E&xecute";
             this.buttonExecute.UseVisualStyleBackColor = true;
-            this.buttonExecute.Click += new System.EventHandler(this.button1_Click);
+            this.buttonExecute.Click += new System.EventHandler(this.buttonExecute_Click);
             // 
             // labelWarning
             // 

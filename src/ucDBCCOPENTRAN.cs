@@ -42,12 +42,12 @@ namespace SSMSFather
             // Preselects the node's database, ignoring case. It stays -1 (no selection) when none
             // matches.
             int iMatchIndex = -1;
-            string szLowerDB = _nodeInfo.Name;
+            string szCurDB = _nodeInfo.Name;
 
             while (sqldr.Read())
             {
                 string sz = sqldr.GetString(0);
-                if (sz.ToLower() == szLowerDB.ToLower())
+                if (sz.ToLower() == szCurDB.ToLower())
                 {
                     iMatchIndex = comboBoxDBNames.Items.Add(sz);
                 }
@@ -85,16 +85,16 @@ namespace SSMSFather
             string szSQL = "";
             // True until the first option is written. The first option gets " WITH " and later
             // ones ", ", e.g. "DBCC OPENTRAN('db') WITH NO_INFOMSGS, TABLERESULTS".
-            bool bFirstOptionsFound = true;
+            bool bFirst = true;
 
             szSQL += "DBCC OPENTRAN('" + szDbName.Replace("'", "''") + "')";
 
             if (this.chkNoMsgs.Checked)
             {
-                if (bFirstOptionsFound)
+                if (bFirst)
                 {
                     szSQL += " WITH ";
-                    bFirstOptionsFound = false;
+                    bFirst = false;
                 }
                 else
                     szSQL += ", ";
@@ -104,10 +104,10 @@ namespace SSMSFather
 
             if (this.chkTableResults.Checked)
             {
-                if (bFirstOptionsFound)
+                if (bFirst)
                 {
                     szSQL += " WITH ";
-                    bFirstOptionsFound = false;
+                    bFirst = false;
                 }
                 else
                     szSQL += ", ";
