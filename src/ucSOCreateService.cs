@@ -30,14 +30,14 @@ namespace SSMSFather
         private RadioButton radDefault;
         private TextBox textBoxOwner;
         private Label label2;
-        private Panel panelMessages;
-        private Button buttonAddMessage;
+        private Panel panelContracts;
+        private Button buttonAddContract;
         private Panel panel2;
         private ComboBox comboQueueName;
         private Label label4;
         private Panel panel3;
         private RadioButton radContractsSpecify;
-        private RadioButton radContactsNone;
+        private RadioButton radContractsNone;
 
         public ucSOCreateService(INodeInformation nodeInfo)
         {
@@ -188,17 +188,17 @@ namespace SSMSFather
                     // Each contract already bound to the service gets one row, stacked by row
                     // height times the number of rows so far.
                     ucServiceDetail ucToDo = new ucServiceDetail(this);
-                    ucToDo.Top = ucToDo.Height * panelMessages.Controls.Count;
+                    ucToDo.Top = ucToDo.Height * panelContracts.Controls.Count;
                     ucToDo.SetServiceDetails(_contracts, dr.GetString(0));
                     ucToDo.Visible = true;
-                    panelMessages.Controls.Add(ucToDo);
+                    panelContracts.Controls.Add(ucToDo);
                     bFoundRef = true;
                 }
 
                 // A service with no contracts opens with "None" selected.
                 if (!bFoundRef)
                 {
-                    radContactsNone.Checked = true;
+                    radContractsNone.Checked = true;
                 }
                 dr.Close();
             }
@@ -207,7 +207,7 @@ namespace SSMSFather
         {
             // Checks run in this order: the contract count, then the queue, then each row's
             // contract. Each failure stops before any script is built.
-            if (panelMessages.Controls.Count <= 0 && !radContactsNone.Checked)
+            if (panelContracts.Controls.Count <= 0 && !radContractsNone.Checked)
             {
                 MessageBox.Show("Please add at least one contract that is handled by this service or choose \"None\" for the cotracts");
                 return;
@@ -218,14 +218,14 @@ namespace SSMSFather
                 return;
             }
             bool bContractNotChosen = false;
-            foreach (ucServiceDetail ucToDo in panelMessages.Controls)
+            foreach (ucServiceDetail ucToDo in panelContracts.Controls)
             {
                 if (!ucToDo.HasGotChosenContract())
                 {
                     bContractNotChosen = true;
                     // Every row without a contract is scrolled to, so the last such row ends up in
                     // view.
-                    panelMessages.ScrollControlIntoView(ucToDo);
+                    panelContracts.ScrollControlIntoView(ucToDo);
                 }
             }
             if (bContractNotChosen)
@@ -257,11 +257,11 @@ namespace SSMSFather
                     szSQL += "\tAUTHORIZATION " + textBoxOwner.Text + "\r\n";
                 }
                 szSQL += "\tON QUEUE [" + EscapeIdentifier(comboQueueName.Items[comboQueueName.SelectedIndex].ToString()) + "]";
-                if (!radContactsNone.Checked)
+                if (!radContractsNone.Checked)
                 {
                     bool bFirst = true;
                     szSQL += " (";
-                    foreach (ucServiceDetail ucToDo in panelMessages.Controls)
+                    foreach (ucServiceDetail ucToDo in panelContracts.Controls)
                     {
                         if (bFirst)
                         {
@@ -292,10 +292,10 @@ namespace SSMSFather
                 bool bFirst;
                 // With "None" chosen, every row still listed and every removed contract marked
                 // true gets a DROP CONTRACT.
-                if (radContactsNone.Checked)
+                if (radContractsNone.Checked)
                 {
                     bFirst = true;
-                    foreach (ucServiceDetail ucToDo in panelMessages.Controls)
+                    foreach (ucServiceDetail ucToDo in panelContracts.Controls)
                     {
                         if (bFirst)
                         {
@@ -354,7 +354,7 @@ namespace SSMSFather
                         }
                     }
 
-                    foreach (ucServiceDetail ucToDo in panelMessages.Controls)
+                    foreach (ucServiceDetail ucToDo in panelContracts.Controls)
                     {
                         if (ucToDo.WasAddedAfterCreation)
                         {
@@ -407,14 +407,14 @@ namespace SSMSFather
         /// After a row is removed, the remaining rows are moved up so they stay stacked without
         /// gaps.
         /// </summary>
-        public void RemoveMessageDetails(ucServiceDetail ucToDo)
+        public void RemoveServiceDetails(ucServiceDetail ucToDo)
         {
-            panelMessages.Controls.Remove(ucToDo);
+            panelContracts.Controls.Remove(ucToDo);
             ucToDo.Visible = false;
 
-            for (int iCount = 0; iCount < panelMessages.Controls.Count; iCount++)
+            for (int iCount = 0; iCount < panelContracts.Controls.Count; iCount++)
             {
-                ucServiceDetail ucDetail = (ucServiceDetail)panelMessages.Controls[iCount];
+                ucServiceDetail ucDetail = (ucServiceDetail)panelContracts.Controls[iCount];
                 ucDetail.Top = iCount * ucDetail.Height;
             }
             // Removals are tracked only when altering, and each name is tracked once.
@@ -424,7 +424,7 @@ namespace SSMSFather
             }
         }
 
-        public void MessageDetailsSet(ucServiceDetail ucToDo)
+        public void ServiceDetailsSet(ucServiceDetail ucToDo)
         {
             // A removed contract that is chosen again is no longer dropped, and its row is locked
             // to that name.
@@ -435,26 +435,26 @@ namespace SSMSFather
             }
         }
 
-        private void buttonAddMessage_Click(object sender, EventArgs e)
+        private void buttonAddContract_Click(object sender, EventArgs e)
         {
             ucServiceDetail ucToDoAdd = new ucServiceDetail(this);
-            ucToDoAdd.Top = ucToDoAdd.Height * panelMessages.Controls.Count;
+            ucToDoAdd.Top = ucToDoAdd.Height * panelContracts.Controls.Count;
             ucToDoAdd.SetServiceDetails(_contracts);
             ucToDoAdd.Visible = true;
-            panelMessages.Controls.Add(ucToDoAdd);
+            panelContracts.Controls.Add(ucToDoAdd);
         }
 
         private void radContractsSpecify_CheckedChanged(object sender, EventArgs e)
         {
             if (radContractsSpecify.Checked)
             {
-                panelMessages.Enabled = true;
-                buttonAddMessage.Enabled = true;
+                panelContracts.Enabled = true;
+                buttonAddContract.Enabled = true;
             }
             else
             {
-                panelMessages.Enabled = false;
-                buttonAddMessage.Enabled = false;
+                panelContracts.Enabled = false;
+                buttonAddContract.Enabled = false;
             }
         }
 
@@ -462,17 +462,17 @@ namespace SSMSFather
         /// This handler does the same as the "Choose" one. Either radio's change sets the panel and
         /// the Add button from whether "Choose" is checked.
         /// </summary>
-        private void radContactsNone_CheckedChanged(object sender, EventArgs e)
+        private void radContractsNone_CheckedChanged(object sender, EventArgs e)
         {
             if (radContractsSpecify.Checked)
             {
-                panelMessages.Enabled = true;
-                buttonAddMessage.Enabled = true;
+                panelContracts.Enabled = true;
+                buttonAddContract.Enabled = true;
             }
             else
             {
-                panelMessages.Enabled = false;
-                buttonAddMessage.Enabled = false;
+                panelContracts.Enabled = false;
+                buttonAddContract.Enabled = false;
             }
         }
 
@@ -497,13 +497,13 @@ namespace SSMSFather
             this.radDefault = new RadioButton();
             this.textBoxOwner = new TextBox();
             this.label2 = new Label();
-            this.panelMessages = new Panel();
-            this.buttonAddMessage = new Button();
+            this.panelContracts = new Panel();
+            this.buttonAddContract = new Button();
             this.panel2 = new Panel();
             this.comboQueueName = new ComboBox();
             this.label4 = new Label();
             this.panel3 = new Panel();
-            this.radContactsNone = new RadioButton();
+            this.radContractsNone = new RadioButton();
             this.radContractsSpecify = new RadioButton();
             this.panel1.SuspendLayout();
             this.panel2.SuspendLayout();
@@ -612,23 +612,23 @@ namespace SSMSFather
             this.label2.TabIndex = 17;
             this.label2.Text = "Contracts:";
             // 
-            // panelMessages
+            // panelContracts
             // 
-            this.panelMessages.AutoScroll = true;
-            this.panelMessages.Location = new Point(104, 256);
-            this.panelMessages.Name = "panelMessages";
-            this.panelMessages.Size = new Size(360, 213);
-            this.panelMessages.TabIndex = 18;
+            this.panelContracts.AutoScroll = true;
+            this.panelContracts.Location = new Point(104, 256);
+            this.panelContracts.Name = "panelContracts";
+            this.panelContracts.Size = new Size(360, 213);
+            this.panelContracts.TabIndex = 18;
             // 
-            // buttonAddMessage
+            // buttonAddContract
             // 
-            this.buttonAddMessage.Location = new Point(18, 234);
-            this.buttonAddMessage.Name = "buttonAddMessage";
-            this.buttonAddMessage.Size = new Size(75, 23);
-            this.buttonAddMessage.TabIndex = 19;
-            this.buttonAddMessage.Text = "&Add";
-            this.buttonAddMessage.UseVisualStyleBackColor = true;
-            this.buttonAddMessage.Click += new EventHandler(this.buttonAddMessage_Click);
+            this.buttonAddContract.Location = new Point(18, 234);
+            this.buttonAddContract.Name = "buttonAddContract";
+            this.buttonAddContract.Size = new Size(75, 23);
+            this.buttonAddContract.TabIndex = 19;
+            this.buttonAddContract.Text = "&Add";
+            this.buttonAddContract.UseVisualStyleBackColor = true;
+            this.buttonAddContract.Click += new EventHandler(this.buttonAddContract_Click);
             // 
             // panel2
             // 
@@ -659,22 +659,22 @@ namespace SSMSFather
             // panel3
             // 
             this.panel3.Controls.Add(this.radContractsSpecify);
-            this.panel3.Controls.Add(this.radContactsNone);
+            this.panel3.Controls.Add(this.radContractsNone);
             this.panel3.Location = new Point(103, 208);
             this.panel3.Name = "panel3";
             this.panel3.Size = new Size(361, 42);
             this.panel3.TabIndex = 21;
             // 
-            // radContactsNone
+            // radContractsNone
             // 
-            this.radContactsNone.AutoSize = true;
-            this.radContactsNone.Location = new Point(30, 3);
-            this.radContactsNone.Name = "radContactsNone";
-            this.radContactsNone.Size = new Size(51, 17);
-            this.radContactsNone.TabIndex = 0;
-            this.radContactsNone.Text = "None";
-            this.radContactsNone.UseVisualStyleBackColor = true;
-            this.radContactsNone.CheckedChanged += new EventHandler(this.radContactsNone_CheckedChanged);
+            this.radContractsNone.AutoSize = true;
+            this.radContractsNone.Location = new Point(30, 3);
+            this.radContractsNone.Name = "radContractsNone";
+            this.radContractsNone.Size = new Size(51, 17);
+            this.radContractsNone.TabIndex = 0;
+            this.radContractsNone.Text = "None";
+            this.radContractsNone.UseVisualStyleBackColor = true;
+            this.radContractsNone.CheckedChanged += new EventHandler(this.radContractsNone_CheckedChanged);
             // 
             // radContractsSpecify
             // 
@@ -694,8 +694,8 @@ namespace SSMSFather
             this.AutoScaleDimensions = new SizeF(6F, 13F);
             this.Controls.Add(this.panel3);
             this.Controls.Add(this.panel2);
-            this.Controls.Add(this.buttonAddMessage);
-            this.Controls.Add(this.panelMessages);
+            this.Controls.Add(this.buttonAddContract);
+            this.Controls.Add(this.panelContracts);
             this.Controls.Add(this.label2);
             this.Controls.Add(this.label3);
             this.Controls.Add(this.textBoxName);

@@ -15,7 +15,7 @@ namespace SSMSFather
         private bool _bWasAddedAfterCreation = false;
 
         private System.ComponentModel.IContainer components = null;
-        private System.Windows.Forms.ComboBox comboMessageType;
+        private System.Windows.Forms.ComboBox comboContract;
         private System.Windows.Forms.Label label1;
         private System.Windows.Forms.LinkLabel linkLabelDeleteThis;
 
@@ -28,19 +28,19 @@ namespace SSMSFather
         /// <summary>
         /// Editable row with no selection. It is marked as added after creation.
         /// </summary>
-        public void SetServiceDetails(List<string> services)
+        public void SetServiceDetails(List<string> contracts)
         {
             _bWasAddedAfterCreation = true;
 
-            comboMessageType.Items.Clear();
+            comboContract.Items.Clear();
 
-            foreach (string sz in services)
-                comboMessageType.Items.Add(sz);
+            foreach (string sz in contracts)
+                comboContract.Items.Add(sz);
         }
 
         public void DisableCombo()
         {
-            comboMessageType.Enabled = false;
+            comboContract.Enabled = false;
         }
 
         public bool WasAddedAfterCreation
@@ -52,17 +52,17 @@ namespace SSMSFather
         /// Locked row for an existing contract. The list must not be empty, since index 0 is always
         /// set.
         /// </summary>
-        public void SetServiceDetails(List<string> services, string szToSet)
+        public void SetServiceDetails(List<string> contracts, string szToSet)
         {
             _bWasAddedAfterCreation = false;
 
-            comboMessageType.Items.Clear();
+            comboContract.Items.Clear();
 
             int iCount = 0;
             int iMatchIndex = 0;
-            foreach (string sz in services)
+            foreach (string sz in contracts)
             {
-                comboMessageType.Items.Add(sz);
+                comboContract.Items.Add(sz);
                 // With duplicate names the last match wins. If no name matches, the first item is
                 // selected.
                 if (sz == szToSet)
@@ -72,13 +72,13 @@ namespace SSMSFather
 
             // Setting the index raises SelectedIndexChanged, so the parent is notified before the
             // combo is locked.
-            comboMessageType.SelectedIndex = iMatchIndex;
-            comboMessageType.Enabled = false;
+            comboContract.SelectedIndex = iMatchIndex;
+            comboContract.Enabled = false;
         }
 
         public bool HasGotChosenContract()
         {
-            return comboMessageType.SelectedIndex != -1;
+            return comboContract.SelectedIndex != -1;
         }
 
         private void ucServiceDetail_Load(object sender, EventArgs e)
@@ -92,20 +92,20 @@ namespace SSMSFather
         /// </summary>
         public string GetContractName()
         {
-            if (-1 == comboMessageType.SelectedIndex)
+            if (-1 == comboContract.SelectedIndex)
                 return "";
 
-            return comboMessageType.Items[comboMessageType.SelectedIndex].ToString();
+            return comboContract.Items[comboContract.SelectedIndex].ToString();
         }
 
         private void linkLabelDeleteThis_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            _parent.RemoveMessageDetails(this);
+            _parent.RemoveServiceDetails(this);
         }
 
-        private void comboMessageType_SelectedIndexChanged(object sender, EventArgs e)
+        private void comboContract_SelectedIndexChanged(object sender, EventArgs e)
         {
-            _parent.MessageDetailsSet(this);
+            _parent.ServiceDetailsSet(this);
         }
 
         protected override void Dispose(bool disposing)
@@ -119,20 +119,20 @@ namespace SSMSFather
 
         private void InitializeComponent()
         {
-            this.comboMessageType = new System.Windows.Forms.ComboBox();
+            this.comboContract = new System.Windows.Forms.ComboBox();
             this.label1 = new System.Windows.Forms.Label();
             this.linkLabelDeleteThis = new System.Windows.Forms.LinkLabel();
             this.SuspendLayout();
             // 
-            // comboMessageType
+            // comboContract
             // 
-            this.comboMessageType.DropDownWidth = 500;
-            this.comboMessageType.FormattingEnabled = true;
-            this.comboMessageType.Location = new System.Drawing.Point(89, 0);
-            this.comboMessageType.Name = "comboMessageType";
-            this.comboMessageType.Size = new System.Drawing.Size(195, 21);
-            this.comboMessageType.TabIndex = 0;
-            this.comboMessageType.SelectedIndexChanged += new System.EventHandler(this.comboMessageType_SelectedIndexChanged);
+            this.comboContract.DropDownWidth = 500;
+            this.comboContract.FormattingEnabled = true;
+            this.comboContract.Location = new System.Drawing.Point(89, 0);
+            this.comboContract.Name = "comboContract";
+            this.comboContract.Size = new System.Drawing.Size(195, 21);
+            this.comboContract.TabIndex = 0;
+            this.comboContract.SelectedIndexChanged += new System.EventHandler(this.comboContract_SelectedIndexChanged);
             // 
             // label1
             // 
@@ -160,7 +160,7 @@ namespace SSMSFather
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.Controls.Add(this.linkLabelDeleteThis);
             this.Controls.Add(this.label1);
-            this.Controls.Add(this.comboMessageType);
+            this.Controls.Add(this.comboContract);
             this.Name = "ucServiceDetail";
             this.Size = new System.Drawing.Size(298, 53);
             this.Load += new System.EventHandler(this.ucServiceDetail_Load);

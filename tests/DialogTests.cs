@@ -253,12 +253,12 @@ public class DialogTests
             ComboBox queues = Ui.Get<ComboBox>(form, "comboQueueName");
             Assert.Equal(new[] { "OrderQueue", "ReplyQueue" }, queues.Items.Cast<string>());
             queues.SelectedIndex = 1;
-            Ui.Click(form, "buttonAddMessage");
-            Ui.Click(form, "buttonAddMessage");
-            Panel rows = Ui.Get<Panel>(form, "panelMessages");
-            Ui.Get<ComboBox>(rows.Controls[0], "comboMessageType").Text = "OrderContract";
+            Ui.Click(form, "buttonAddContract");
+            Ui.Click(form, "buttonAddContract");
+            Panel rows = Ui.Get<Panel>(form, "panelContracts");
+            Ui.Get<ComboBox>(rows.Controls[0], "comboContract").Text = "OrderContract";
             Assert.Equal("Please make sure each contact has a chosen name", Ui.MessageBoxOf(() => Ui.Click(form, "button1")));
-            Ui.Get<ComboBox>(rows.Controls[1], "comboMessageType").Text = "ReplyContract";
+            Ui.Get<ComboBox>(rows.Controls[1], "comboContract").Text = "ReplyContract";
             Ui.Click(form, "button1");
             Assert.Equal("CREATE SERVICE [AuditService]\r\n\tON QUEUE [ReplyQueue] (\r\n\t[OrderContract], \r\n\t[ReplyContract]\r\n)\r\nGO\r\n", Ui.Script);
         });
@@ -271,24 +271,24 @@ public class DialogTests
         {
             frmActionTemplate form = OpenIn(GenOnly, Sales("Service Broker", "Services", "OrderService"), "Alter Service...");
             Assert.Equal("OrderQueue", Ui.Get<ComboBox>(form, "comboQueueName").Text);
-            Panel rows = Ui.Get<Panel>(form, "panelMessages");
-            Assert.Equal("OrderContract", Ui.Get<ComboBox>(rows.Controls[0], "comboMessageType").Text);
+            Panel rows = Ui.Get<Panel>(form, "panelContracts");
+            Assert.Equal("OrderContract", Ui.Get<ComboBox>(rows.Controls[0], "comboContract").Text);
             // A row removed before its contract was chosen does not stop later removals.
-            Ui.Click(form, "buttonAddMessage");
+            Ui.Click(form, "buttonAddContract");
             Ui.ClickOn(Ui.Get<LinkLabel>(rows.Controls[1], "linkLabelDeleteThis"));
             Ui.ClickOn(Ui.Get<LinkLabel>(rows.Controls[0], "linkLabelDeleteThis"));
-            Ui.Click(form, "buttonAddMessage");
-            Ui.Get<ComboBox>(rows.Controls[0], "comboMessageType").Text = "ReplyContract";
+            Ui.Click(form, "buttonAddContract");
+            Ui.Get<ComboBox>(rows.Controls[0], "comboContract").Text = "ReplyContract";
             Ui.Click(form, "button1");
             Assert.Equal("ALTER SERVICE [OrderService]\r\n\tON QUEUE [OrderQueue]\r\n\t(DROP CONTRACT [OrderContract]\r\n, \r\n\tADD CONTRACT [ReplyContract])", Ui.Script);
 
             // The same with None chosen for the contracts.
             form = OpenIn(GenOnly, Sales("Service Broker", "Services", "OrderService"), "Alter Service...");
-            rows = Ui.Get<Panel>(form, "panelMessages");
-            Ui.Click(form, "buttonAddMessage");
+            rows = Ui.Get<Panel>(form, "panelContracts");
+            Ui.Click(form, "buttonAddContract");
             Ui.ClickOn(Ui.Get<LinkLabel>(rows.Controls[1], "linkLabelDeleteThis"));
             Ui.ClickOn(Ui.Get<LinkLabel>(rows.Controls[0], "linkLabelDeleteThis"));
-            Ui.Check(form, "radContactsNone");
+            Ui.Check(form, "radContractsNone");
             Ui.Click(form, "button1");
             Assert.Equal("ALTER SERVICE [OrderService]\r\n\tON QUEUE [OrderQueue]\r\n\t(DROP CONTRACT [OrderContract]\r\n)", Ui.Script);
         });
