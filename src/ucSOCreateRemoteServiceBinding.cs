@@ -86,9 +86,9 @@ namespace SSMSFather
             int iCounter = 0, iSetIndex = 0;
             while (sqlReader.Read())
             {
-                string szDbName = sqlReader.GetString(0);
-                comboServiceName.Items.Add(szDbName);
-                if (szDbName == szToSet)
+                string szServiceName = sqlReader.GetString(0);
+                comboServiceName.Items.Add(szServiceName);
+                if (szServiceName == szToSet)
                 {
                     iSetIndex = iCounter;
                 }
@@ -128,8 +128,7 @@ namespace SSMSFather
 
                 string szToSet = sqlReader.GetString(0);
 
-                bool bIsAnon = sqlReader.GetBoolean(1);
-                chkAnonymous.Checked = bIsAnon;
+                chkAnonymous.Checked = sqlReader.GetBoolean(1);
 
                 string szAuthName = sqlReader.GetString(2);
                 // An owner of "dbo" maps to the Default radio; any other owner is shown in the
