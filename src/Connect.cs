@@ -19,7 +19,7 @@ namespace SSMSFather
 	public class Connect : IDTExtensibility2
 	{
 
-        private Manager _manger;
+        private Manager _manager;
 
 
         public Connect()
@@ -38,7 +38,7 @@ namespace SSMSFather
         {
             try
             {
-                _manger.ExplorerSelectionChanged();
+                _manager.ExplorerSelectionChanged();
             }
             catch (Exception ee)
             {
@@ -132,7 +132,7 @@ namespace SSMSFather
 
                 // The manager must exist before SelectionChanged is wired, because the handler
                 // calls into it.
-                _manger = new Manager(_objectExplorer);
+                _manager = new Manager(_objectExplorer);
 
                 IObjectExplorerEventProvider m_ObjectExplorerEventProvider = (IObjectExplorerEventProvider)((System.IServiceProvider)
                     _objectExplorer).GetService(typeof(IObjectExplorerEventProvider));

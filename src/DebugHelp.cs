@@ -41,8 +41,8 @@ namespace SSMSFather
                 RegistryKey rk;
                 rk = Registry.LocalMachine.OpenSubKey("Software\\SSMS++", true);
                 // If the key is missing, rk is null and the catch leaves the level at DebugNone.
-                int aa = (int)rk.GetValue("DebugLevel", 0);
-                switch(aa)
+                int iLevel = (int)rk.GetValue("DebugLevel", (int)DebugLevel.DebugNone);
+                switch(iLevel)
                 {
                     case (int)DebugLevel.DebugNone:
                         break;
@@ -52,10 +52,10 @@ namespace SSMSFather
                         break;
                     // Any stored number outside 0 to 2 falls back to DebugNone.
                     default:
-                        aa = 0;
+                        iLevel = (int)DebugLevel.DebugNone;
                         break;
                 }
-                Level = (DebugLevel)aa;
+                Level = (DebugLevel)iLevel;
             }
             catch(Exception)
             {
