@@ -44,10 +44,10 @@ namespace SSMSFather
         TriggerAlterDDLServer = 54,
         TriggerNewDDLDatabase = 55,
         TriggerAlterDDLDatabase = 56,
+        SSISPackage = 800,
         /// <summary>
         /// Unknown is the catch-all for any node not otherwise classified.
         /// </summary>
-        SSISPackage = 800,
         Unknown = 999
     }  
 }

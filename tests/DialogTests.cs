@@ -10,7 +10,7 @@ using SSMSStubs;
 using Xunit;
 
 /// <summary>
-/// Each dialog job from its menu item to the script, and the rules the jobs rest on.
+/// Each dialog from its menu item to the script, and the rules the dialogs rest on.
 /// </summary>
 public class DialogTests
 {
