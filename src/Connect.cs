@@ -134,12 +134,12 @@ namespace SSMSFather
                 // calls into it.
                 _manager = new Manager(_objectExplorer);
 
-                IObjectExplorerEventProvider m_ObjectExplorerEventProvider = (IObjectExplorerEventProvider)((System.IServiceProvider)
+                IObjectExplorerEventProvider eventProvider = (IObjectExplorerEventProvider)((System.IServiceProvider)
                     _objectExplorer).GetService(typeof(IObjectExplorerEventProvider));
-                m_ObjectExplorerEventProvider.SelectionChanged += new NodesChangedEventHandler(prov_SelectionChanged);
+                eventProvider.SelectionChanged += new NodesChangedEventHandler(prov_SelectionChanged);
                 // Both added-node handlers return without doing anything.
-                m_ObjectExplorerEventProvider.NodesAdded += new NodesChangedEventHandler(prov_NodesAdded);
-                m_ObjectExplorerEventProvider.BufferedNodesAdded += new NodesChangedEventHandler(prov_BufferedNodesAdded);
+                eventProvider.NodesAdded += new NodesChangedEventHandler(prov_NodesAdded);
+                eventProvider.BufferedNodesAdded += new NodesChangedEventHandler(prov_BufferedNodesAdded);
 
                 DebugHelp.Output("OnConnection Completed", DebugHelp.DebugLevel.DebugExtreme);
             }
@@ -171,11 +171,11 @@ namespace SSMSFather
             // unloaded add-in; OnConnection wires them again.
             if (_objectExplorer == null)
                 return;
-            IObjectExplorerEventProvider m_ObjectExplorerEventProvider = (IObjectExplorerEventProvider)((System.IServiceProvider)
+            IObjectExplorerEventProvider eventProvider = (IObjectExplorerEventProvider)((System.IServiceProvider)
                 _objectExplorer).GetService(typeof(IObjectExplorerEventProvider));
-            m_ObjectExplorerEventProvider.SelectionChanged -= new NodesChangedEventHandler(prov_SelectionChanged);
-            m_ObjectExplorerEventProvider.NodesAdded -= new NodesChangedEventHandler(prov_NodesAdded);
-            m_ObjectExplorerEventProvider.BufferedNodesAdded -= new NodesChangedEventHandler(prov_BufferedNodesAdded);
+            eventProvider.SelectionChanged -= new NodesChangedEventHandler(prov_SelectionChanged);
+            eventProvider.NodesAdded -= new NodesChangedEventHandler(prov_NodesAdded);
+            eventProvider.BufferedNodesAdded -= new NodesChangedEventHandler(prov_BufferedNodesAdded);
         }
 
         public void OnAddInsUpdate(ref Array custom)
